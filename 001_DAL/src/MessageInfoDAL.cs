@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using Common;
+using Models;
+using System.Data;
+
+namespace DAL
+{
+    /// <summary>
+    /// 留言薄操作类
+    /// </summary>
+    public class MessageInfoDAL
+    {
+        private BaseHelper objHelper = null;
+        public MessageInfoDAL(string connection)
+        {
+            objHelper = BaseHelper.GetInstance(connection);
+        }
+
+        /// <summary>
+        /// 执行查询语句
+        /// </summary>
+        private List<MessageInfo> _queryInfo(string sqlStr)
+        {
+            List<MessageInfo> orderProductList = new List<MessageInfo>();
+            IDataReader dr = null;
+            MessageInfo order = null;
+            try
+            {
+                dr = objHelper.ExecuteReader(sqlStr);
+                while (dr.Read())
+                {
+                    order = new MessageInfo();
+                    order.MessageId = int.Parse(dr["MessageId"].ToString());
+                    order.MessageInfomation = dr["MessageInfo"] as string;
+                    order.MessageDate = dr["MessageDate"] as string;
+                    if (dr["IsReplay"].ToString().Trim() == "1")
+                    {
+                        order.IsReplay = true;
+                    }
+                    else
+                    {
+                        order.IsReplay = false;
+                    }
+                    if (dr["IsPass"].ToString().Trim() == "1")
+                    {
+                        order.IsPass = true;
+                    }
+                    else
+                    {
+                        order.IsPass = false;
+                    }
+                    orderProductList.Add(order);
+                }
+            }
+            catch (Exception ex)
+            {
+
+                throw new Exception(ex.Message);
+            }
+            finally
+            {
+                if (dr != null)
+                {
+                    dr.Close();
+                }
+            }
+            return orderProductList;
+        }
+
+        /// <summary>
+        /// 封装查询语句
+        /// </summary>
+        public List<MessageInfo> QueryInfo(string type, string value)
+        {
+            string sqlStr = null;
+            if (type == "All")
+            {
+                sqlStr = "select * from MessageInfo order by MessageId";
+            }
+            if (type == "MessageId")
+            {
+                sqlStr = "select * from MessageInfo where MessageId = " + int.Parse(value);
+            }
+            if (type == "IsReplay")
+            {
+                sqlStr = "select * from MessageInfo where IsReplay = '" + SqlText.Escape(value) + "' order by MessageId";
+            }
+            if (type == "IsPass")
+            {
+                sqlStr = "select * from MessageInfo where IsPass = '" + SqlText.Escape(value) + "' order by MessageId";
+            }
+
+            if (sqlStr == null)
+            {
+                return null;
+            }
+            else
+            {
+                return _queryInfo(sqlStr);
+            }
+        }
+
+        /// <summary>
+        /// 根据留言薄Id删除数据
+        /// </summary>
+        public int DeleteByMessageId(int messageId)
+        {
+            string sqlStr = "delete from MessageInfo where MessageId = " + messageId;
+            return objHelper.ExecuteNonQuery(sqlStr);
+        }
+
+        /// <summary>
+        /// 添加留言薄数据
+        /// </summary>
+        public int InsertInfo(MessageInfo messageInfo)
+        {
+            string sqlStr = "insert into MessageInfo(MessageInfo,MessageDate,IsReplay,IsPass) values ('" +
+          SqlText.Escape(messageInfo.MessageInfomation) + "','" +
+          SqlText.Escape(messageInfo.MessageDate) + "','";
+            if (messageInfo.IsReplay)
+            {
+                sqlStr +="1 ','";
+
+            }
+            else
+            {
+                sqlStr += "0 ','";
+            }
+            if (messageInfo.IsPass)
+            {
+                sqlStr += "1";
+
+            }
+            else
+            {
+                sqlStr += "0";
+            }
+            sqlStr += "' )";
+            return objHelper.ExecuteNonQuery(sqlStr);
+        }
+
+        /// <summary>
+        /// 更新留言薄
+        /// </summary>
+        public int UpdateByMessageId(MessageInfo messageInfo)
+        {
+            string sqlStr = "update MessageInfo set MessageInfo = '" + SqlText.Escape(messageInfo.MessageInfomation) +
+          "',MessageDate = '" + SqlText.Escape(messageInfo.MessageDate) +
+          "',IsReplay = '"  ;
+            if (messageInfo.IsReplay)
+            {
+                sqlStr += "1";
+
+            }
+            else
+            {
+                sqlStr += "0";
+            }
+            sqlStr +="' where MessageId = " + messageInfo.MessageId;
+            return objHelper.ExecuteNonQuery(sqlStr);
+        }
+
+
+        public int UpdateState(string type,string value,string messageId)
+        {
+            string sqlStr = "update MessageInfo set " + type + "=" + value +
+                " where MessageId = " + int.Parse(messageId); 
+            return objHelper.ExecuteNonQuery(sqlStr);
+        }
+    }
+}

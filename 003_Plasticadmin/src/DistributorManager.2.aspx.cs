@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using BLL;
+using Common;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Models;
+using System.Collections.Generic;
+
+namespace Plastic.admin
+{
+    public class DistributorManager : System.Web.UI.Page
+    {
+        protected DropDownList DropDownList1;
+        protected TextBox txtValue;
+        protected Button btnSeach;
+        protected GridView GridView1;
+        protected Label lbTotl;
+        protected Label lbCurrent;
+        protected Label lbPage;
+
+        private DistributorInfoBLL objDistributor = null;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(4);</script>");
+            objDistributor = new DistributorInfoBLL(Server.MapPath("../database/Admin.mdb"));
+            if (!Page.IsPostBack)
+            {
+                Bind();
+            }
+        
+        }
+        #region 绑定数据
+        private void Bind()
+        {
+            GridView1.DataSource = objDistributor.QueryInfo("All", null);
+            GridView1.DataBind();
+            lbTotl.Text = objDistributor.QueryInfo("All", null).Count.ToString();
+            lbPage.Text = GridView1.PageCount.ToString();
+        }
+        #endregion
+        #region 删除
+        protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
+        {
+            #region
+
+            int id = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
+            if (objDistributor.DeleteByDistributorId(id) > 0)
+            {
+                Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "delwSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('经销商信息删除成功！',300,180,'提示');</script>");
+            }
+            Bind();
+            #endregion
+        }
+
+        #endregion
+
+        #region 鼠标移动到GridView显示其他样式
+        /// <summary>
+        /// 鼠标移动到GridView显示其他样式事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            #region 鼠标添加如Move事件，让鼠标变成一手型
+            if (e.Row.RowType == DataControlRowType.DataRow)
+            {
+                e.Row.Attributes.Add("onmouseover", "currentcolor=this.style.backgroundColor;this.style.backgroundColor='#d5f4fe'");
+                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=currentcolor");
+
+            }
+            #endregion
+        }
+        #endregion
+
+        #region 页面分页索引绑定
+        protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            GridView1.PageIndex = e.NewPageIndex;
+            lbCurrent.Text = (e.NewPageIndex + 1) + "";
+            Bind();
+        }
+        #endregion
+        #region 查询
+        protected void btnSeach_Click(object sender, EventArgs e)
+        {
+            List<DistributorInfo> lst = new List<DistributorInfo>();
+            if (txtValue.Text == "")
+            {
+                Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "delwSuccess", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
+                return;
+            }
+            if (DropDownList1.SelectedValue == "1")
+            {
+                lst = objDistributor.QueryInfo("Area", txtValue.Text.Trim());//查询地区
+            }
+            else
+            {
+                lst = objDistributor.QueryInfo("DistributorName", txtValue.Text.Trim());//查询经销商名称
+            }
+            if (lst.Count > 0)
+            {
+                GridView1.DataSource = lst;
+                GridView1.DataBind();
+                lbTotl.Text = lst.Count.ToString();
+                lbPage.Text = GridView1.PageCount.ToString();
+            }
+            else
+            {
+                Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "info", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的信息不存在！',300,180,'提示');</script>");
+
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using BLL;
+using Models;
+namespace Plastic.admin
+{
+    public class FriendManager : System.Web.UI.Page
+    {
+        protected TextBox txtName;
+        protected TextBox txtValue;
+        protected Button btnSeach;
+        protected GridView GridView1;
+        protected Label lbTotl;
+        protected Label lbCurrent;
+        protected Label lbPage;
+
+        private FriendInfoBLL objFriend = null;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Page.ClientScript.RegisterStartupScript(GetType(), "1", "<script>CreateInfo(7);</script>");
+            objFriend = new FriendInfoBLL(Server.MapPath("../database/Admin.mdb"));
+            if (!Page.IsPostBack)
+            {
+                Bind();
+            }
+        }
+        private void Bind()
+        {
+            GridView1.DataSource = objFriend.QueryInfo("All",null);
+            GridView1.DataBind();
+            lbTotl.Text = objFriend.QueryInfo("All", null).Count.ToString();
+            lbPage.Text = GridView1.PageCount.ToString();
+            if (Request.QueryString["friendId"] != null)
+            {
+                FriendInfo objFriends = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];
+                Page.ClientScript.RegisterStartupScript(GetType(), "check", "<script type='text/javascript'>document.getElementById('search').style.display='';</script>");
+                txtName.Text = objFriends.Title.ToString();
+                txtValue.Text = objFriends.Url.ToString();
+            }
+        }
+        protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
+        {
+            int id = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
+            if (objFriend.DeleteById(id) > 0)
+            {
+                Page.ClientScript.RegisterClientScriptBlock(GetType(), "delwSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接删除成功！',300,180,'提示');</script>");
+            }
+            Bind();
+        }
+        protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            if (e.Row.RowType == DataControlRowType.DataRow)
+            {
+                e.Row.Attributes.Add("onmouseover", "currentcolor=this.style.backgroundColor;this.style.backgroundColor='#d5f4fe'");
+                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=currentcolor");
+            }
+        }
+        protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            GridView1.PageIndex = e.NewPageIndex;
+            lbCurrent.Text = (e.NewPageIndex + 1) + "";
+            Bind();
+        }
+        protected void GridView1_RowUpdating(object sender, GridViewUpdateEventArgs e)
+        {
+            int id = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
+            Response.Redirect("FriendManager.aspx?friendId=" + id);
+        }
+        protected void btnSeach_Click(object sender, EventArgs e)
+        {
+            FriendInfo objFriends = new FriendInfo();
+            objFriends.Url = txtValue.Text.Trim();
+            objFriends.Title = txtName.Text.Trim();
+            if (Request.QueryString["friendId"] != null)
+            {
+                objFriends.FriendId =Convert.ToInt32(Request.QueryString["friendId"]);
+                if (objFriend.UpdateById(objFriends) > 0)
+                {
+                    Page.ClientScript.RegisterClientScriptBlock(GetType(), "123", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接修改成功！',300,180,'提示');</script>");
+                    Response.Redirect("FriendManager.aspx");
+                }
+            }
+            else
+            {
+                if (objFriend.InsertInfo(objFriends) > 0)
+                {
+                    Page.ClientScript.RegisterClientScriptBlock(GetType(), "1234", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接添加成功！',300,180,'提示');</script>");
+                }
+            }
+            Bind();
+        }
+    }
+}

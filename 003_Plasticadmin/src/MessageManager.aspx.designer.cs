@@ -1,0 +1,11 @@
+namespace Plastic.admin
+{
+    public partial class MessageManager
+    {
+        protected global::System.Web.UI.WebControls.LinkButton lbnDel;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label lbTotl;
+        protected global::System.Web.UI.WebControls.Label lbCurrent;
+        protected global::System.Web.UI.WebControls.Label lbPage;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Plastic.admin
+{
+    public partial class ProductTypeManager
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtValue;
+        protected global::System.Web.UI.WebControls.Button btnAdd;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label lbTotl;
+        protected global::System.Web.UI.WebControls.Label lbCurrent;
+        protected global::System.Web.UI.WebControls.Label lbPage;
+    }
+}

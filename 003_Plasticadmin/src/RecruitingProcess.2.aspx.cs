@@ -1,0 +1,51 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using BLL;
+using Models;
+using Common;
+
+namespace Plastic.admin
+{
+    public class RecruitingProcess : System.Web.UI.Page
+    {
+        protected eWebEditorExt.UI.eWebEditorExt txtContent;
+        protected Button btnSubmit;
+
+        private SuggestInfoBLL objSuggest = null;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "5", "<script>CreateInfo(5);</script>");
+            objSuggest = new SuggestInfoBLL(Server.MapPath("../database/Admin.mdb"));
+
+            if (!Page.IsPostBack)
+            {
+
+                txtContent.Text = objSuggest.QueryInfo("RecruitingProcess").Trim();
+            }
+        }
+
+        protected void btnSubmit_Click(object sender, EventArgs e)
+        {
+
+            #region 提交修改
+
+            if (txtContent.Text == "")
+            {
+                Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('招聘流程不能为空！',300,180,'提示');</script>");
+                return;
+            }
+            if (objSuggest.UpdateBySuggestId("RecruitingProcess", txtContent.Text.Trim()) > 0)
+            {
+                //弹出提示框
+                Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('招聘流程修改成功！',300,180,'提示');</script>");
+
+            }
+            #endregion
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Plastic.admin
+{
+    public partial class ReplyManager
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label lbTotl;
+        protected global::System.Web.UI.WebControls.Label lbCurrent;
+        protected global::System.Web.UI.WebControls.Label lbPage;
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Models;
+using BLL;
+
+namespace Plastic.admin
+{
+    public partial class Right : System.Web.UI.Page
+    {      
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+
+using BLL;
+using Models;
+
+namespace Plastic.admin
+{
+    public partial class ShowDistributor : System.Web.UI.Page
+    {
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(4);</script>");
+            DistributorInfoBLL objDistributor = new DistributorInfoBLL(Server.MapPath("../database/Admin.mdb"));
+            if (!Page.IsPostBack)
+            {
+                if (Request.QueryString["DistributorId"] != null)
+                {
+                    DetailsView1.DataSource = objDistributor.QueryInfo("DistributorId", Request.QueryString["DistributorId"].ToString().Trim());
+                    DetailsView1.DataBind();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Plastic.admin
+{
+    public partial class ShowReportInfo
+    {
+        protected global::System.Web.UI.WebControls.Panel Panel1;
+        protected global::System.Web.UI.WebControls.DetailsView DetailsView1;
+    }
+}

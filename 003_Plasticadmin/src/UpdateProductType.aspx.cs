@@ -1,0 +1,42 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using BLL;
+using Models;
+
+namespace Plastic.admin
+{
+    public partial class UpdateProductType : System.Web.UI.Page
+    {
+        private ProducTypeInfoBLL objProductType = null;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            this.Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(3);</script>");
+
+            objProductType = new ProducTypeInfoBLL(Server.MapPath("../database/#%#.asa"));
+            if (!this.Page.IsPostBack)
+            {
+                if (Request.QueryString["ProductTypeId"] != null)
+                {
+                    this.txtValue.Text = objProductType.QueryInfo("ProductTypeId", Request.QueryString["ProductTypeId"].ToString())[0].ProductType;
+                }
+            }
+        }
+
+        protected void btnSeach_Click(object sender, EventArgs e)
+        {            
+            ProducTypeInfo product = new ProducTypeInfo();
+            product.ProductType = txtValue.Text;
+            product.ProductTypeId = System.Convert.ToInt32(Request.QueryString["ProductTypeId"]);
+
+            if (objProductType.UpdateByProductTypeId(product) > 0)
+            {
+                Response.Redirect("ProductTypeManager.aspx");
+            }
+        }
+    }
+}
