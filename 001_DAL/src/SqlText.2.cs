@@ -1,6 +1,6 @@
 namespace DAL
 {
-    internal static class SqlText
+    internal static partial class SqlText
     {
         //转义单引号
         public static string Quote(string value)

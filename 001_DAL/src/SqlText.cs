@@ -3,7 +3,7 @@ namespace DAL
     /// <summary>
     /// SQL 字符串转义
     /// </summary>
-    internal static class SqlText
+    internal static partial class SqlText
     {
         public static string Escape(string value)
         {

@@ -855,4 +855,360 @@ namespace Models
             set { _questionDate = value; }
         }
     }
+
+    /// <summary>
+    /// 管理员信息
+    /// </summary>
+    public class AdminInfo
+    {
+        private int _adminId;
+        /// <summary>
+        /// 管理员编号
+        /// </summary>
+        public int AdminId
+        {
+            get { return _adminId; }
+            set { _adminId = value; }
+        }
+
+        private string _adminName;
+        /// <summary>
+        /// 管理员名称
+        /// </summary>
+        public string AdminName
+        {
+            get { return _adminName; }
+            set { _adminName = value; }
+        }
+
+        private string _adminPwd;
+        /// <summary>
+        /// 管理员密码
+        /// </summary>
+        public string AdminPwd
+        {
+            get { return _adminPwd; }
+            set { _adminPwd = value; }
+        }
+
+        private string _purview;
+        /// <summary>
+        /// 管理员权限
+        /// </summary>
+        public string Purview
+        {
+            get { return _purview; }
+            set { _purview = value; }
+        }
+    }
+
+    /// <summary>
+    /// 友情链接信息
+    /// </summary>
+    public class FriendInfo
+    {
+        private int _friendId;
+        /// <summary>
+        /// 友情链接编号
+        /// </summary>
+        public int FriendId
+        {
+            get { return _friendId; }
+            set { _friendId = value; }
+        }
+
+        private string _title;
+        /// <summary>
+        /// 友情链接标题
+        /// </summary>
+        public string Title
+        {
+            get { return _title; }
+            set { _title = value; }
+        }
+
+        private string _url;
+        /// <summary>
+        /// 友情链接地址
+        /// </summary>
+        public string Url
+        {
+            get { return _url; }
+            set { _url = value; }
+        }
+    }
+
+    /// <summary>
+    /// 工程案例信息
+    /// </summary>
+    public class ProjectInfo
+    {
+        private int _projectId;
+        /// <summary>
+        /// 工程案例编号
+        /// </summary>
+        public int ProjectId
+        {
+            get { return _projectId; }
+            set { _projectId = value; }
+        }
+
+        private string _projectName;
+        /// <summary>
+        /// 工程案例名称
+        /// </summary>
+        public string ProjectName
+        {
+            get { return _projectName; }
+            set { _projectName = value; }
+        }
+
+        private string _projectInfomation;
+        /// <summary>
+        /// 工程案例图片
+        /// </summary>
+        public string ProjectInfomation
+        {
+            get { return _projectInfomation; }
+            set { _projectInfomation = value; }
+        }
+
+        private string _uploadDate;
+        /// <summary>
+        /// 上传日期
+        /// </summary>
+        public string UploadDate
+        {
+            get { return _uploadDate; }
+            set { _uploadDate = value; }
+        }
+    }
+
+    /// <summary>
+    /// 质检报告信息
+    /// </summary>
+    public class ReporInfo
+    {
+        private int _reportId;
+        /// <summary>
+        /// 质检报告编号
+        /// </summary>
+        public int ReportId
+        {
+            get { return _reportId; }
+            set { _reportId = value; }
+        }
+
+        private string _reportName;
+        /// <summary>
+        /// 质检报告名称
+        /// </summary>
+        public string ReportName
+        {
+            get { return _reportName; }
+            set { _reportName = value; }
+        }
+
+        private string _reportImage;
+        /// <summary>
+        /// 质检报告图片
+        /// </summary>
+        public string ReportImage
+        {
+            get { return _reportImage; }
+            set { _reportImage = value; }
+        }
+    }
+
+    /// <summary>
+    /// 简历信息
+    /// </summary>
+    public class ResumeInfo
+    {
+        private int _resumeId;
+        /// <summary>
+        /// 简历编号
+        /// </summary>
+        public int ResumeId
+        {
+            get { return _resumeId; }
+            set { _resumeId = value; }
+        }
+
+        private string _trueName;
+        /// <summary>
+        /// 真实姓名
+        /// </summary>
+        public string TrueName
+        {
+            get { return _trueName; }
+            set { _trueName = value; }
+        }
+
+        private string _sex;
+        /// <summary>
+        /// 性别
+        /// </summary>
+        public string Sex
+        {
+            get { return _sex; }
+            set { _sex = value; }
+        }
+
+        private string _birthdate;
+        /// <summary>
+        /// 出生日期
+        /// </summary>
+        public string Birthdate
+        {
+            get { return _birthdate; }
+            set { _birthdate = value; }
+        }
+
+        private string _phone;
+        /// <summary>
+        /// 联系电话
+        /// </summary>
+        public string Phone
+        {
+            get { return _phone; }
+            set { _phone = value; }
+        }
+
+        private string _degree;
+        /// <summary>
+        /// 学历
+        /// </summary>
+        public string Degree
+        {
+            get { return _degree; }
+            set { _degree = value; }
+        }
+
+        private string _speciality;
+        /// <summary>
+        /// 专业
+        /// </summary>
+        public string Speciality
+        {
+            get { return _speciality; }
+            set { _speciality = value; }
+        }
+
+        private string _jobName;
+        /// <summary>
+        /// 应聘职位
+        /// </summary>
+        public string JobName
+        {
+            get { return _jobName; }
+            set { _jobName = value; }
+        }
+
+        private string _workExperience;
+        /// <summary>
+        /// 工作经历
+        /// </summary>
+        public string WorkExperience
+        {
+            get { return _workExperience; }
+            set { _workExperience = value; }
+        }
+
+        private string _qQ;
+        /// <summary>
+        /// QQ
+        /// </summary>
+        public string QQ
+        {
+            get { return _qQ; }
+            set { _qQ = value; }
+        }
+
+        private string _email;
+        /// <summary>
+        /// 电子邮件
+        /// </summary>
+        public string Email
+        {
+            get { return _email; }
+            set { _email = value; }
+        }
+
+        private bool _isLook;
+        /// <summary>
+        /// 是否已查看
+        /// </summary>
+        public bool IsLook
+        {
+            get { return _isLook; }
+            set { _isLook = value; }
+        }
+    }
+
+    /// <summary>
+    /// 会员信息
+    /// </summary>
+    public class UserInfo
+    {
+        private int _userId;
+        /// <summary>
+        /// 会员编号
+        /// </summary>
+        public int UserId
+        {
+            get { return _userId; }
+            set { _userId = value; }
+        }
+
+        private string _userName;
+        /// <summary>
+        /// 会员名称
+        /// </summary>
+        public string UserName
+        {
+            get { return _userName; }
+            set { _userName = value; }
+        }
+
+        private string _userPwd;
+        /// <summary>
+        /// 会员密码
+        /// </summary>
+        public string UserPwd
+        {
+            get { return _userPwd; }
+            set { _userPwd = value; }
+        }
+
+        private string _phone;
+        /// <summary>
+        /// 联系电话
+        /// </summary>
+        public string Phone
+        {
+            get { return _phone; }
+            set { _phone = value; }
+        }
+
+        private string _email;
+        /// <summary>
+        /// 电子邮件
+        /// </summary>
+        public string Email
+        {
+            get { return _email; }
+            set { _email = value; }
+        }
+
+        private string _companyName;
+        /// <summary>
+        /// 公司名称
+        /// </summary>
+        public string CompanyName
+        {
+            get { return _companyName; }
+            set { _companyName = value; }
+        }
+    }
 }
