@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Models;
 using DAL;
 namespace BLL

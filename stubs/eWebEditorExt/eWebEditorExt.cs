@@ -9,8 +9,6 @@ namespace eWebEditorExt.UI
         public eWebEditorExt()
         {
             TextMode = TextBoxMode.MultiLine;
-            Rows = 15;
-            Columns = 80;
         }
     }
 }
