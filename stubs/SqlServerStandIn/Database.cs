@@ -1,7 +1,8 @@
 // Stand-in for SQL Server: runs T-SQL batches on one SQLite file. It translates only what the
 // site's SQL needs (N'' strings, select top N, int IDENTITY(1,1) PRIMARY KEY, nvarchar(max)) and
 // handles BACKUP DATABASE ... TO DISK, RESTORE DATABASE ... FROM DISK (copies of the database
-// file) and ALTER DATABASE ... SET OFFLINE itself.
+// file; no row of a table is touched, so each reports 0 rows) and ALTER DATABASE ... SET OFFLINE
+// itself.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -100,7 +101,7 @@ namespace SqlServerStandIn
                     target.Open();
                     connection.BackupDatabase(target);
                 }
-                return new Result();
+                return new Result { RowsAffected = 0 };
             }
             if ((m = Restore.Match(statement)).Success)
             {
@@ -112,7 +113,7 @@ namespace SqlServerStandIn
                     source.Open();
                     source.BackupDatabase(connection);
                 }
-                return new Result();
+                return new Result { RowsAffected = 0 };
             }
             if (Offline.IsMatch(statement))
             {

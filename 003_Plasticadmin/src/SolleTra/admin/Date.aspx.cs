@@ -42,7 +42,7 @@ namespace SolleTra.admin
             {
                 Directory.CreateDirectory(Server.MapPath(txtBPath.Text));
             }
-            String filePath = Server.MapPath(txtBPath.Text)+"\\" + txtName.Text;//获取备份文件的保存目录
+            String filePath = Path.Combine(Server.MapPath(txtBPath.Text), txtName.Text);//获取备份文件的保存目录
             System.IO.File.Copy(Server.MapPath(txtPath.Text),filePath ,true);//使用文件复制的方式将数据库复制到相应目录完成备份
             this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('数据备份成功！',300,180,'提示');</script>");
         }
@@ -59,7 +59,7 @@ namespace SolleTra.admin
             {
                 Directory.CreateDirectory(Server.MapPath(TextBox2.Text));
             }
-            String filePath = Server.MapPath(TextBox2.Text)+ "\\" + TextBox3.Text;
+            String filePath = Path.Combine(Server.MapPath(TextBox2.Text), TextBox3.Text);
             if (System.IO.File.Exists(filePath))
             {
                 System.IO.File.Delete(filePath);
@@ -87,7 +87,7 @@ namespace SolleTra.admin
             else
             {
                 //如果目录存在
-                String filePath = Server.MapPath(TextBox5.Text)+"\\" + TextBox6.Text;
+                String filePath = Path.Combine(Server.MapPath(TextBox5.Text), TextBox6.Text);
                 if (!File.Exists(filePath))
                 {
                     //提示不存在该文件
