@@ -144,16 +144,18 @@ namespace SiteTests
         /// <summary>
         /// Posts the page's form with every field it holds (hidden fields such as __VIEWSTATE and
         /// __EVENTVALIDATION included), the given fields changed (by control ID), and the clicked
-        /// button (x/y for an image button).
+        /// button (x/y for an image button), or, as a link's __doPostBack does, the event target
+        /// (the end of its name) and argument. Files go with the form as multipart/form-data.
         /// </summary>
-        public Task<WebPage> PostAsync(WebPage page, Dictionary<string, string> fields = null, string button = null)
+        public Task<WebPage> PostAsync(WebPage page, Dictionary<string, string> fields = null, string button = null,
+            string target = null, string argument = "", Dictionary<string, (string Name, byte[] Data)> files = null)
         {
             string form = Regex.Match(page.Html, "<form[^>]*>.*?</form>", RegexOptions.Singleline).Value;
             var values = new List<KeyValuePair<string, string>>();
             foreach (Match input in Regex.Matches(form, "<input[^>]*>"))
             {
                 string name = Attribute(input.Value, "name"), type = (Attribute(input.Value, "type") ?? "text").ToLowerInvariant();
-                if (name == null) continue;
+                if (name == null || type == "file") continue;
                 if (type == "image" || type == "submit")
                 {
                     if (button == null || !Matches(name, button)) continue;
@@ -171,15 +173,45 @@ namespace SiteTests
             foreach (Match area in Regex.Matches(form, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
                 values.Add(new KeyValuePair<string, string>(Attribute(area.Value, "name"), WebUtility.HtmlDecode(area.Groups[1].Value).TrimStart('\r', '\n')));
 
+            foreach (Match select in Regex.Matches(form, "<select[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                Match option = Regex.Match(select.Groups[1].Value, "<option[^>]*selected[^>]*>");
+                if (!option.Success) option = Regex.Match(select.Groups[1].Value, "<option[^>]*>");
+                values.Add(new KeyValuePair<string, string>(Attribute(select.Value, "name"), Attribute(option.Value, "value") ?? ""));
+            }
+
             foreach (var field in fields ?? new Dictionary<string, string>())
             {
                 int i = values.FindIndex(v => Matches(v.Key, field.Key));
                 if (i < 0) throw new ArgumentException("no field " + field.Key + " on " + page.Url);
                 values[i] = new KeyValuePair<string, string>(values[i].Key, field.Value);
             }
+            if (target != null)
+            {
+                Match link = Regex.Match(form, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(target) + ")&#39;");
+                if (!link.Success) throw new ArgumentException("no link " + target + " on " + page.Url);
+                values.RemoveAll(v => v.Key == "__EVENTTARGET" || v.Key == "__EVENTARGUMENT");
+                values.Add(new KeyValuePair<string, string>("__EVENTTARGET", link.Groups[1].Value));
+                values.Add(new KeyValuePair<string, string>("__EVENTARGUMENT", argument));
+            }
 
             string action = WebUtility.HtmlDecode(Attribute(Regex.Match(form, "<form[^>]*>").Value, "action") ?? "");
-            return SendAsync(new HttpRequestMessage(HttpMethod.Post, new Uri(page.Url, action)) { Content = new FormUrlEncodedContent(values) });
+            HttpContent content = new FormUrlEncodedContent(values);
+            if (files != null)
+            {
+                var multipart = new MultipartFormDataContent();
+                foreach (var v in values) multipart.Add(new StringContent(v.Value), "\"" + v.Key + "\"");
+                foreach (Match input in Regex.Matches(form, "<input[^>]*type=\"file\"[^>]*>"))
+                {
+                    string name = Attribute(input.Value, "name");
+                    var file = files.FirstOrDefault(f => Matches(name, f.Key));
+                    var data = new ByteArrayContent(file.Value.Data ?? new byte[0]);
+                    data.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/octet-stream");
+                    multipart.Add(data, "\"" + name + "\"", "\"" + (file.Value.Name ?? "") + "\"");
+                }
+                content = multipart;
+            }
+            return SendAsync(new HttpRequestMessage(HttpMethod.Post, new Uri(page.Url, action)) { Content = content });
         }
 
         static bool Matches(string name, string id)
