@@ -78,7 +78,7 @@ namespace SqlServerStandIn
                     {
                         result = Run(statement, literals, parameters);
                     }
-                    catch (Exception e) when (e is SqliteException || e is IOException || e is InvalidOperationException)
+                    catch (Exception e) when (e is SqliteException || e is IOException || e is UnauthorizedAccessException || e is InvalidOperationException)
                     {
                         result = new Result { Error = e.Message };
                     }
