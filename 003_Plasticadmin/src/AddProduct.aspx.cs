@@ -158,6 +158,7 @@ namespace Plastic.admin
             if (txtName.Text == "")
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reportInfo", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('产品的名称不能为空！',300,180,'提示');</script>");
+                return;
             }
             else 
             {

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" MasterPageFile="Site1.Master" AutoEventWireup="true" Inherits="Plastic.admin.ShowHonor" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<h3>查看荣誉</h3>
+<asp:Panel ID="Panel1" runat="server">
+<asp:DetailsView ID="DetailsView1" runat="server" AutoGenerateRows="False" EmptyDataText="该信息不存在！">
+<Fields>
+<asp:BoundField DataField="HonorId" HeaderText="编号" />
+<asp:BoundField DataField="HonorTitle" HeaderText="荣誉名称" />
+<asp:BoundField DataField="HonorDate" HeaderText="日期" />
+<asp:ImageField DataImageUrlField="HonorContent" DataImageUrlFormatString="../HonorImage/{0}" HeaderText="图片" NullDisplayText="无图片" />
+</Fields>
+</asp:DetailsView>
+<p><a href="HonorManager.aspx">返回列表</a></p>
+</asp:Panel>
+</asp:Content>
