@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xunit;
+using static SiteTests.SiteFixture;
 
 namespace SiteTests
 {
@@ -15,8 +16,6 @@ namespace SiteTests
     {
         readonly SiteFixture site;
         public LoginTests(SiteFixture site) { this.site = site; }
-
-        static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         static async Task<WebPage> LogIn(Browser b, string name, string pwd)
         {

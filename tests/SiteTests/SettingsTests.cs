@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xunit;
+using static SiteTests.SiteFixture;
 
 namespace SiteTests
 {
@@ -17,15 +18,6 @@ namespace SiteTests
     {
         readonly SiteFixture site;
         public SettingsTests(SiteFixture site) { this.site = site; }
-
-        static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
 
         static string TextArea(WebPage page)
         {

@@ -69,6 +69,17 @@ namespace SiteTests
             }
         }
 
+        /// <summary>A short random text that keeps a test's names apart from the others'.</summary>
+        public static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>Form fields by control ID, from ID, value pairs.</summary>
+        public static Dictionary<string, string> Fields(params string[] pairs)
+        {
+            var fields = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            return fields;
+        }
+
         public Browser NewBrowser()
         {
             return new Browser(baseUri);
@@ -145,7 +156,8 @@ namespace SiteTests
         /// Posts the page's form with every field it holds (hidden fields such as __VIEWSTATE and
         /// __EVENTVALIDATION included), the given fields changed (by control ID), and the clicked
         /// button (x/y for an image button), or, as a link's __doPostBack does, the event target
-        /// (the end of its name) and argument. Files go with the form as multipart/form-data.
+        /// (the end of its name) and argument. A check box that is given a value is checked.
+        /// Files go with the form as multipart/form-data.
         /// </summary>
         public Task<WebPage> PostAsync(WebPage page, Dictionary<string, string> fields = null, string button = null,
             string target = null, string argument = "", Dictionary<string, (string Name, byte[] Data)> files = null)
@@ -167,8 +179,9 @@ namespace SiteTests
                     else values.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value") ?? ""));
                     continue;
                 }
-                if ((type == "checkbox" || type == "radio") && !input.Value.Contains("checked")) continue;
-                values.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value") ?? ""));
+                if ((type == "checkbox" || type == "radio") && !input.Value.Contains("checked")
+                    && !(fields ?? new Dictionary<string, string>()).Keys.Any(k => Matches(name, k))) continue;
+                values.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value") ?? (type == "checkbox" || type == "radio" ? "on" : "")));
             }
             foreach (Match area in Regex.Matches(form, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
                 values.Add(new KeyValuePair<string, string>(Attribute(area.Value, "name"), WebUtility.HtmlDecode(area.Groups[1].Value).TrimStart('\r', '\n')));
