@@ -16,6 +16,13 @@ namespace SiteTests
 
         static Dictionary<string, (string Name, byte[] Data)> File1(string name, byte[] data) => new() { ["FileUpload1"] = (name, data) };
 
+        // A manager's search: an empty value and a value that no row has each get their message.
+        static async Task SearchNeedsAValueAndSaysWhenNothingIsFound(Browser b, WebPage list, string tag)
+        {
+            Assert.Contains("查询的值不能为空！", (await b.PostAsync(list, Fields("txtValue", ""), "btnSeach")).Html);
+            Assert.Contains("查询的信息不存在！", (await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach")).Html);
+        }
+
         const string BadType = "上传图片的类型只能是JPG、PNG、GIF、BMP文件！", TooBig = "上传图片的大小不能超过300K！";
 
         [Fact]
@@ -168,10 +175,7 @@ namespace SiteTests
 
                 var list = await b.GetAsync("src/ProductManager.aspx");
                 Assert.Contains("ShowProduct.aspx?ProductId=" + one[0] + "\">改" + tag + "<", list.Html);
-                p = await b.PostAsync(list, Fields("txtValue", ""), "btnSeach");
-                Assert.Contains("查询的值不能为空！", p.Html);
-                p = await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach");
-                Assert.Contains("查询的信息不存在！", p.Html);
+                await SearchNeedsAValueAndSaysWhenNothingIsFound(b, list, tag);
                 p = await b.PostAsync(list, Fields("DropDownList1", "1", "txtValue", "乙" + tag), "btnSeach");
                 Assert.Contains("改" + tag, p.Html);
                 Assert.Contains("二" + tag, p.Html);
@@ -235,10 +239,7 @@ namespace SiteTests
                 Assert.Contains("改" + tag, shown.Html);
                 Assert.Contains("../" + folder + "/" + picture, shown.Html);
 
-                p = await b.PostAsync(list, Fields("txtValue", ""), "btnSeach");
-                Assert.Contains("查询的值不能为空！", p.Html);
-                p = await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach");
-                Assert.Contains("查询的信息不存在！", p.Html);
+                await SearchNeedsAValueAndSaysWhenNothingIsFound(b, list, tag);
                 p = await b.PostAsync(list, Fields("txtValue", "二" + tag), "btnSeach");
                 Assert.DoesNotContain("改" + tag, p.Html);
                 p = await b.PostAsync(p, target: "GridView1", argument: "Delete$0");
@@ -292,10 +293,7 @@ namespace SiteTests
                 Assert.Contains("../distributorImage/" + letter, shown.Html);
                 Assert.Contains("../distributorImage/" + changed[2], shown.Html);
 
-                p = await b.PostAsync(list, Fields("txtValue", ""), "btnSeach");
-                Assert.Contains("查询的值不能为空！", p.Html);
-                p = await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach");
-                Assert.Contains("查询的信息不存在！", p.Html);
+                await SearchNeedsAValueAndSaysWhenNothingIsFound(b, list, tag);
                 p = await b.PostAsync(list, Fields("DropDownList1", "1", "txtValue", "华东" + tag), "btnSeach");
                 Assert.DoesNotContain("二" + tag, p.Html);
                 p = await b.PostAsync(list, Fields("txtValue", "二" + tag), "btnSeach");
