@@ -179,8 +179,7 @@ namespace SiteTests
                     else values.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value") ?? ""));
                     continue;
                 }
-                if ((type == "checkbox" || type == "radio") && !input.Value.Contains("checked")
-                    && !(fields ?? new Dictionary<string, string>()).Keys.Any(k => Matches(name, k))) continue;
+                if ((type == "checkbox" || type == "radio") && !input.Value.Contains("checked") && fields?.Keys.Any(k => Matches(name, k)) != true) continue;
                 values.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value") ?? (type == "checkbox" || type == "radio" ? "on" : "")));
             }
             foreach (Match area in Regex.Matches(form, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
