@@ -58,7 +58,6 @@ namespace Plastic.admin
                 job.JobNum = Convert.ToInt32(txtNum.Text.Trim());
                 job.JobAddress = txtAddress.Text.Trim();
                 job.JobType = drpJobType.SelectedItem.Text.ToString();
-                job.JobInfomation = txtJobInfo.Text.Trim();
                 job.JobDate = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString();
                 if (Request.QueryString["JobId"] != null)
                 {
