@@ -16,7 +16,7 @@ namespace SiteTests
         static Dictionary<string, (string Name, byte[] Data)> File1(string name, byte[] data) => new() { ["FileUpload1"] = (name, data) };
 
         // A manager's search: an empty value and a value that no row has each get their message.
-        static async Task SearchNeedsAValueAndSaysWhenNothingIsFound(Browser b, WebPage list, string tag)
+        internal static async Task SearchNeedsAValueAndSaysWhenNothingIsFound(Browser b, WebPage list, string tag)
         {
             Assert.Contains("查询的值不能为空！", (await b.PostAsync(list, Fields("txtValue", ""), "btnSeach")).Html);
             Assert.Contains("查询的信息不存在！", (await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach")).Html);

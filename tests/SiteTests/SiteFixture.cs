@@ -156,7 +156,8 @@ namespace SiteTests
         /// Posts the page's form with every field it holds (hidden fields such as __VIEWSTATE and
         /// __EVENTVALIDATION included), the given fields changed (by control ID), and the clicked
         /// button (x/y for an image button), or, as a link's __doPostBack does, the event target
-        /// (the end of its name) and argument. A check box that is given a value is checked.
+        /// (the end of its name) and argument; a drop-down's auto-postback is found too. A check box
+        /// that is given a value is checked.
         /// Files go with the form as multipart/form-data.
         /// </summary>
         public Task<WebPage> PostAsync(WebPage page, Dictionary<string, string> fields = null, string button = null,
@@ -200,7 +201,7 @@ namespace SiteTests
             }
             if (target != null)
             {
-                Match link = Regex.Match(form, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(target) + ")&#39;");
+                Match link = Regex.Match(form, "__doPostBack\\(\\\\?&#39;([^&\\\\]*\\$" + Regex.Escape(target) + ")\\\\?&#39;");
                 if (!link.Success) throw new ArgumentException("no link " + target + " on " + page.Url);
                 values.RemoveAll(v => v.Key == "__EVENTTARGET" || v.Key == "__EVENTARGUMENT");
                 values.Add(new KeyValuePair<string, string>("__EVENTTARGET", link.Groups[1].Value));
