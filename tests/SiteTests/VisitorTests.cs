@@ -7,7 +7,7 @@ using static SiteTests.SiteFixture;
 namespace SiteTests
 {
     // What visitors send: applications, résumés, messages, orders and members are put in by SQL, as the
-    // public site would; jobs, FAQ, replies and friend links are written here.
+    // public site would; jobs, FAQ, replies and friend links are written through the admin pages.
     [Collection("site")]
     public class VisitorTests
     {
