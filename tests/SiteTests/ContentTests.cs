@@ -15,13 +15,6 @@ namespace SiteTests
 
         static Dictionary<string, (string Name, byte[] Data)> File1(string name, byte[] data) => new() { ["FileUpload1"] = (name, data) };
 
-        // A manager's search: an empty value and a value that no row has each get their message.
-        internal static async Task SearchNeedsAValueAndSaysWhenNothingIsFound(Browser b, WebPage list, string tag)
-        {
-            Assert.Contains("查询的值不能为空！", (await b.PostAsync(list, Fields("txtValue", ""), "btnSeach")).Html);
-            Assert.Contains("查询的信息不存在！", (await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach")).Html);
-        }
-
         const string BadType = "上传图片的类型只能是JPG、PNG、GIF、BMP文件！", TooBig = "上传图片的大小不能超过300K！";
 
         [Fact]

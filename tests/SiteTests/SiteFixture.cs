@@ -80,6 +80,13 @@ namespace SiteTests
             return fields;
         }
 
+        /// <summary>A manager's search: an empty value and a value that no row has each get their message.</summary>
+        public static async Task SearchNeedsAValueAndSaysWhenNothingIsFound(Browser b, WebPage list, string tag)
+        {
+            Assert.Contains("查询的值不能为空！", (await b.PostAsync(list, Fields("txtValue", ""), "btnSeach")).Html);
+            Assert.Contains("查询的信息不存在！", (await b.PostAsync(list, Fields("txtValue", "无" + tag), "btnSeach")).Html);
+        }
+
         public Browser NewBrowser()
         {
             return new Browser(baseUri);

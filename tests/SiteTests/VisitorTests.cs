@@ -166,7 +166,7 @@ namespace SiteTests
 
                 var list = await b.GetAsync("src/QuestionManager.aspx");
                 Assert.Contains("ShowQuestion.aspx?QuestionId=" + id + "\">怎么订货" + tag + "<", list.Html);
-                await ContentTests.SearchNeedsAValueAndSaysWhenNothingIsFound(b, list, tag);
+                await SearchNeedsAValueAndSaysWhenNothingIsFound(b, list, tag);
                 var found = await b.PostAsync(list, Fields("txtValue", "到货" + tag), "btnSeach");
                 Assert.DoesNotContain("怎么订货" + tag, found.Html);
                 p = await b.PostAsync(found, target: "GridView1", argument: "Delete$0");
