@@ -141,7 +141,10 @@ namespace SiteTests
             {
                 Assert.Contains("id=\"menu" + (string)g.Attribute("id") + "\"", master.Html);
                 foreach (var url in g.Elements("item").Select(i => (string)i.Attribute("url")))
+                {
                     Assert.Contains("href=\"" + url + "\"", master.Html);
+                    Assert.Equal(200, (await (await site.LoginAsync()).GetAsync("src/" + url)).Status);   // each in a fresh session
+                }
             }
 
             Assert.Equal(200, (await b.GetAsync("src/Top.aspx")).Status);
