@@ -144,6 +144,7 @@ namespace DAL
                 + "',DistributorPhone = '" + _escape(distributorInfo.DistributorPhone)
                 + "',DistributorAddress = '" + _escape(distributorInfo.DistributorAddress)
                 + "',LinkMan = '" + _escape(distributorInfo.LinkMan)
+                + "',Fax = '" + _escape(distributorInfo.Fax)
                 + "',Area = '" + _escape(distributorInfo.Area)
                 + "',DistributorImage = '" + _escape(distributorInfo.DistributorImage)
                 + "',DelegationImage = '" + _escape(distributorInfo.DelegationImage)

@@ -249,7 +249,7 @@ namespace SiteTests
         public async Task DistributorsAreAddedWithPicturesEditedShownSearchedAndDeleted()
         {
             string tag = Tag(), letter = "l" + tag + ".jpg", shop = "s" + tag + ".jpg", uploads = Path.Combine(site.SiteRoot, "distributorImage");
-            const string row = "select DistributorId, DelegationImage, DistributorImage, DistributorPhone from DistributorInfo where DistributorName = @n";
+            const string row = "select DistributorId, DelegationImage, DistributorImage, DistributorPhone, Fax from DistributorInfo where DistributorName = @n";
             try
             {
                 var b = await site.LoginAsync();
@@ -273,12 +273,12 @@ namespace SiteTests
 
                 var edit = await b.GetAsync("src/AddDistributor.aspx?DistributorId=" + first[0]);
                 Assert.Equal("华东" + tag, edit.Value("txtArea"));
-                p = await b.PostAsync(edit, Fields("txtPhone", "021-9"), "btnSubmit", files: new() { ["FileUpload2"] = (shop, new byte[] { 3 }) });
+                p = await b.PostAsync(edit, Fields("txtPhone", "021-9", "txtFax", "021-8"), "btnSubmit", files: new() { ["FileUpload2"] = (shop, new byte[] { 3 }) });
                 Assert.Contains("经销商信息修改成功！", p.Html);
                 object[] changed = site.Execute(row, ("@n", "一" + tag)).Rows[0];
                 Assert.Equal(letter, changed[1]);
                 Assert.Matches("^s" + tag + "\\d{3}\\.jpg$", (string)changed[2]);
-                Assert.Equal("021-9", changed[3]);
+                Assert.Equal(new object[] { "021-9", "021-8" }, changed[3..5]);
 
                 var shown = await b.GetAsync("src/ShowDistributor.aspx?DistributorId=" + first[0]);
                 Assert.Contains("021-9", shown.Html);
