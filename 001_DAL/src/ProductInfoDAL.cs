@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Collections.Generic;
+using System.Linq;
 using Common;
 using Models;
 using System.Data;
@@ -39,7 +40,7 @@ namespace DAL
                     order.ProductInfomation = dr["ProductInfo"] as string;
                     order.ProductImage = dr["ProductImage"] as string;
                     order.UploadDate = dr["UploadDate"] as string;
-                    order.ProductType = objProductType.QueryInfo("ProductTypeId", dr["ProductTypeId"].ToString())[0];
+                    order.ProductType = objProductType.QueryInfo("ProductTypeId", dr["ProductTypeId"].ToString()).FirstOrDefault();
                     if (dr["IsCommend"].ToString().Trim() == "1")
                     {
                         order.IsCommend = true;

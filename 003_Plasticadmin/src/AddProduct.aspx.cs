@@ -80,7 +80,7 @@ namespace Plastic.admin
 
                     item.Value = p.ProductTypeId.ToString();
 
-                    if (p.ProductTypeId.ToString().Trim() == pInfo.ProductType.ProductTypeId.ToString().Trim()) 
+                    if (pInfo.ProductType != null && p.ProductTypeId.ToString().Trim() == pInfo.ProductType.ProductTypeId.ToString().Trim()) 
                     {
                         item.Selected = true;
                     }

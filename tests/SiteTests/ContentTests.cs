@@ -167,6 +167,11 @@ namespace SiteTests
 
                 var list = await b.GetAsync("src/ProductManager.aspx");
                 Assert.Contains("ShowProduct.aspx?ProductId=" + one[0] + "\">改" + tag + "<", list.Html);
+                // A product whose type is gone is still listed and opened for editing.
+                site.Execute("insert into ProductInfo (ProductName, ProductTypeId, IsCommend, ProductImage, ProductInfo) values (@n, 0, '0', '', '')", ("@n", "孤" + tag));
+                Assert.Contains("孤" + tag, (await b.GetAsync("src/ProductManager.aspx")).Html);
+                object orphan = site.Scalar("select ProductId from ProductInfo where ProductName = @n", ("@n", "孤" + tag));
+                Assert.Equal(200, (await b.GetAsync("src/AddProduct.aspx?ProductId=" + orphan)).Status);
                 await SearchNeedsAValueAndSaysWhenNothingIsFound(b, list, tag);
                 p = await b.PostAsync(list, Fields("DropDownList1", "1", "txtValue", "乙" + tag), "btnSeach");
                 Assert.Contains("改" + tag, p.Html);
