@@ -162,11 +162,18 @@ namespace DAL
         }
 
 
+        /// <summary>
+        /// 更新留言薄的状态列（IsReplay 或 IsPass），值以参数传入
+        /// </summary>
         public int UpdateState(string type,string value,string messageId)
         {
-            string sqlStr = "update MessageInfo set " + type + "=" + value +
+            if (type != "IsReplay" && type != "IsPass")
+            {
+                return 0;
+            }
+            string sqlStr = "update MessageInfo set " + type + "=@p0" +
                 " where MessageId = " + int.Parse(messageId); 
-            return objHelper.ExecuteNonQuery(sqlStr);
+            return objHelper.ExecuteNonQuery(sqlStr, value);
         }
     }
 }

@@ -136,6 +136,36 @@ namespace Common
         }
 
         /// <summary>
+        /// 执行带参数的Insert update dele 等语句，values 依次是 @p0、@p1… 的值
+        /// </summary>
+        /// <param name="sql"></param>
+        /// <param name="values"></param>
+        /// <returns></returns>
+        public override int ExecuteNonQuery(string sql, params object[] values)
+        {
+            OleDbCommand cmd = new OleDbCommand();
+
+            OleDbParameter[] parames = new OleDbParameter[values.Length];
+
+            for (int i = 0; i < values.Length; i++)
+            {
+                parames[i] = new OleDbParameter("@p" + i, values[i]);
+            }
+
+            try
+            {
+                PrepareCommand(cmd, con, sql, parames);
+
+                return cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                //关闭连接
+                con.Close();
+            }
+        }
+
+        /// <summary>
         /// 执行查询sql语句获得第一行第一列的值
         /// </summary>
         /// <param name="sql"></param>

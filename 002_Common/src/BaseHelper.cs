@@ -1,5 +1,5 @@
 /*
- * Picks a database back end at run time and hides it behind three abstract query methods.
+ * Picks a database back end at run time and hides it behind abstract query methods.
  * GetInstance reads the DateType app setting and returns an AccessHelper or a SqlHelper, so
  * callers only ever work with the returned object's ExecuteReader, ExecuteNonQuery and
  * ExecuteSclar.
@@ -69,6 +69,14 @@ namespace Common
         /// <param name="sql"></param>
         /// <returns></returns>
         public abstract int ExecuteNonQuery(string sql);
+
+        /// <summary>
+        /// 执行带参数的sql语句（insert.delete. update），values 依次是 @p0、@p1… 的值
+        /// </summary>
+        /// <param name="sql"></param>
+        /// <param name="values"></param>
+        /// <returns></returns>
+        public abstract int ExecuteNonQuery(string sql, params object[] values);
 
         /// <summary>
         /// 执行sql返回结果集中的第一行第一列的值
