@@ -86,7 +86,7 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    strType = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    strType = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -121,7 +121,7 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    strType = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    strType = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");

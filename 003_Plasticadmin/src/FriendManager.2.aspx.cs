@@ -36,7 +36,7 @@ namespace Plastic.admin
             GridView1.DataBind();
             lbTotl.Text = objFriend.QueryInfo("All", null).Count.ToString();
             lbPage.Text = GridView1.PageCount.ToString();
-            if (Request.QueryString["friendId"] != null)
+            if (Request.QueryString["friendId"] != null && objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim()).Count > 0)
             {
                 FriendInfo objFriends = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];
                 Page.ClientScript.RegisterStartupScript(GetType(), "check", "<script type='text/javascript'>document.getElementById('search').style.display='';</script>");

@@ -28,7 +28,7 @@ namespace Plastic.admin
             GridView1.DataBind();
             lbTotl.Text = objFriend.QueryInfo("All", null).Count.ToString();
             lbPage.Text = GridView1.PageCount.ToString();
-            if (Request.QueryString["friendId"] != null)
+            if (Request.QueryString["friendId"] != null && objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim()).Count > 0)
             {
                 FriendInfo friend = new FriendInfo();
                 friend = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];

@@ -34,6 +34,7 @@ namespace Plastic.admin
 
         private void Bind()
         {
+            ViewState["search"] = null;
             if (Request.QueryString["typeId"] != null)
             {
                 ViewState["newType"] = Request.QueryString["typeId"].ToString().Trim();
@@ -80,7 +81,15 @@ namespace Plastic.admin
         {
             this.GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //查询后翻页时按原查询条件绑定
+            if (ViewState["search"] != null)
+            {
+                btnSeach_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
 
         protected void btnSeach_Click(object sender, EventArgs e)
@@ -104,6 +113,7 @@ namespace Plastic.admin
                         GridView1.DataBind();
                         lbTotl.Text = (objNew.QueryInfoByType(this.typeId, txtNewTitle.Text.Trim())).Count.ToString();
                         lbPage.Text = GridView1.PageCount.ToString();
+                        ViewState["search"] = true;
                     }
                     else
                     {

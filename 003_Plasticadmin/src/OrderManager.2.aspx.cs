@@ -39,6 +39,7 @@ namespace Plastic.admin
         #region 绑定数据
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objOrder.QueryInfo("All", null);
             GridView1.DataBind();
             lbTotl.Text = objOrder.QueryInfo("All", null).Count.ToString();
@@ -85,7 +86,15 @@ namespace Plastic.admin
         {
             GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //按订单状态查询后翻页时按原状态绑定
+            if (ViewState["search"] != null)
+            {
+                DropDownList2_SelectedIndexChanged(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
         #endregion
         #region 查询
@@ -186,6 +195,7 @@ namespace Plastic.admin
                 GridView1.DataBind();
                 lbTotl.Text = lst.Count.ToString();
                 lbPage.Text = GridView1.PageCount.ToString();
+                ViewState["search"] = true;
             }
             else
             {

@@ -28,6 +28,7 @@ namespace Plastic.admin
         }
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objOrder.QueryInfo("All", null);
             GridView1.DataBind();
             lbTotl.Text = objOrder.QueryInfo("All", null).Count.ToString();
@@ -54,7 +55,15 @@ namespace Plastic.admin
         {
             GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //按订单状态查询后翻页时按原状态绑定
+            if (ViewState["search"] != null)
+            {
+                DropDownList2_SelectedIndexChanged(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
         protected void btnSeach_Click(object sender, EventArgs e)
         {
@@ -144,6 +153,7 @@ namespace Plastic.admin
                 GridView1.DataBind();
                 lbTotl.Text = list.Count.ToString();
                 lbPage.Text = GridView1.PageCount.ToString();
+                ViewState["search"] = true;
             }
             else
             {

@@ -27,6 +27,7 @@ namespace Plastic.admin
         /// </summary>
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objProductInfo.QueryInfo("All", null);
             GridView1.DataBind();
             lbTotl.Text = objProductInfo.QueryInfo("All", null).Count.ToString();
@@ -54,7 +55,15 @@ namespace Plastic.admin
         {
             GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //查询后翻页时按原查询条件绑定
+            if (ViewState["search"] != null)
+            {
+                btnSeach_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
         protected void btnSeach_Click(object sender, EventArgs e)
         {
@@ -72,8 +81,12 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    productType = objProductType.QueryInfo("ProductType", txtValue.Text.Trim().ToString())[0].ProductTypeId.ToString();
-                    list = objProductInfo.QueryInfo("ProductTypeId", productType);
+                    List<ProducTypeInfo> types = objProductType.QueryInfo("ProductType", txtValue.Text.Trim().ToString());
+                    if (types.Count > 0)
+                    {
+                        productType = types[0].ProductTypeId.ToString();
+                        list = objProductInfo.QueryInfo("ProductTypeId", productType);
+                    }
                 }
                 if (list.Count > 0)
                 {
@@ -81,6 +94,7 @@ namespace Plastic.admin
                     GridView1.DataBind();
                     lbTotl.Text = list.Count.ToString();
                     lbPage.Text = GridView1.PageCount.ToString();
+                    ViewState["search"] = true;
                 }
                 else
                 {

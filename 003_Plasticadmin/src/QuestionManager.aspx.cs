@@ -28,6 +28,7 @@ namespace Plastic.admin
 
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objQuestion.QueryInfo("All",null);
             GridView1.DataBind();
             lbTotl.Text = objQuestion.QueryInfo("All",null).Count.ToString();
@@ -59,7 +60,15 @@ namespace Plastic.admin
         {
             this.GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //查询后翻页时按原查询条件绑定
+            if (ViewState["search"] != null)
+            {
+                btnSeach_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
 
         protected void btnSeach_Click(object sender, EventArgs e)
@@ -78,6 +87,7 @@ namespace Plastic.admin
                     GridView1.DataBind();
                     lbTotl.Text = question.Count.ToString();
                     lbPage.Text = GridView1.PageCount.ToString();
+                    ViewState["search"] = true;
                 }
                 else
                 {

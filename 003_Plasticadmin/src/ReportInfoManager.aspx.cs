@@ -34,6 +34,7 @@ namespace Plastic.admin
         #region 绑定数据
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objRepor.QueryInfo("All", null);
             GridView1.DataBind();
             lbTotl.Text = (objRepor.QueryInfo("All", null).Count).ToString();
@@ -83,7 +84,15 @@ namespace Plastic.admin
         {
             GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = ((e.NewPageIndex) + 1).ToString() + "";
-            Bind();
+            //查询后翻页时按原查询条件绑定
+            if (ViewState["search"] != null)
+            {
+                btnSeach_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
         #endregion
 
@@ -108,6 +117,7 @@ namespace Plastic.admin
                     GridView1.DataBind();
                     lbTotl.Text = lstReport.Count.ToString();
                     lbPage.Text = (GridView1.PageCount).ToString();
+                    ViewState["search"] = true;
                 }
                 else
                 {

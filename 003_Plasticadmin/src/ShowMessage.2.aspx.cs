@@ -86,6 +86,13 @@ namespace Plastic.admin
         /// <param name="e"></param>
         protected void btnExit_Click(object sender, EventArgs e)
         {
+            //没有填写回复时不保存回复，直接返回留言
+            if (txtReply.Text == "")
+            {
+                Panel1.Visible = true;
+                Panel2.Visible = false;
+                return;
+            }
             ReplyInfo objInfo = new ReplyInfo();
             objInfo.ReplayInfo = txtReply.Text;
             objInfo.ReplayDate = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString();

@@ -101,6 +101,13 @@ namespace Plastic.admin
         /// <param name="e"></param>
         protected void btnExit_Click(object sender, EventArgs e)
         {
+            //没有填写回复时不保存回复，直接返回留言
+            if (txtReply.Text == "")
+            {
+                Panel1.Visible = true;
+                Panel2.Visible = false;
+                return;
+            }
             Models.ReplyInfo rInfo = new Models.ReplyInfo();
             rInfo.ReplayInfo = txtReply.Text;
             rInfo.ReplayDate = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();

@@ -12,7 +12,7 @@ namespace Plastic.admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.Page.IsPostBack)
+            if (!this.Page.IsPostBack || this.Session["admin"] == null)
             {
                 this.Response.Buffer = true;
                 Response.ExpiresAbsolute = DateTime.Now.AddDays(-1);

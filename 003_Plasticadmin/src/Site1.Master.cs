@@ -30,7 +30,7 @@ namespace Plastic.admin
 
            description = "<meta content='" + imglist[2].ImageName.ToString() + "' name='description' />";
            //------------------------------------------
-            if (!Page.IsPostBack)
+            if (!Page.IsPostBack || this.Session["admin"] == null)
             {
                 //防止通过在地址栏返回跳过登录
                 Response.Buffer = true;

@@ -24,7 +24,11 @@ namespace Plastic.admin
         {
             if (this.Page.IsValid)
             {
-                if (txtOldPwd.Text.Trim() == Session["adminPwd"].ToString())
+                if (txtNewPwd.Text.Trim() != txtReplyPwd.Text.Trim())
+                {
+                    this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "alert", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('两次输入的新密码不一致！',300,180,'提示');</script>");
+                }
+                else if (txtOldPwd.Text.Trim() == Session["adminPwd"].ToString())
                 {
                     if (objAdmin.UpdatePwd(Session["admin"].ToString(), txtNewPwd.Text.Trim()))
                     {

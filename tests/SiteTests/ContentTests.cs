@@ -176,6 +176,7 @@ namespace SiteTests
                 p = await b.PostAsync(list, Fields("DropDownList1", "1", "txtValue", "乙" + tag), "btnSeach");
                 Assert.Contains("改" + tag, p.Html);
                 Assert.Contains("二" + tag, p.Html);
+                Assert.Contains("查询的信息不存在！", (await b.PostAsync(list, Fields("DropDownList1", "1", "txtValue", "无" + tag), "btnSeach")).Html);
                 p = await b.PostAsync(list, Fields("txtValue", "二" + tag), "btnSeach");
                 Assert.DoesNotContain("改" + tag, p.Html);
                 p = await b.PostAsync(p, target: "GridView1", argument: "Delete$0");
@@ -187,6 +188,36 @@ namespace SiteTests
                 site.Execute("delete from ProductInfo where ProductName like @t", ("@t", "%" + tag));
                 site.Execute("delete from ProducTypeInfo where ProductType like @t", ("@t", "%" + tag));
                 foreach (string f in Directory.GetFiles(uploads, "p" + tag + "*")) File.Delete(f);
+            }
+        }
+
+        // Ten rows a page: eleven found, then twenty newer rows that the search leaves out.
+        [Theory]
+        [InlineData("NewManger.aspx?typeId=2", "txtNewTitle", null, "insert into NewInfo (NewTitle, NewContent, NewDate, NewTypeId) values (@n, 'x', '2026-12-25', 2)", "NewInfo", "NewTitle")]
+        [InlineData("ProductManager.aspx", "txtValue", "0", "insert into ProductInfo (ProductName, ProductTypeId, IsCommend, UploadDate) values (@n, 0, '0', '2099-' || @i)", "ProductInfo", "ProductName")]
+        [InlineData("ReportInfoManager.aspx", "txtValue", null, "insert into ReporInfo (ReportName, ReportImage) values (@n, '')", "ReporInfo", "ReportName")]
+        [InlineData("DistributorManager.aspx", "txtValue", "0", "insert into DistributorInfo (DistributorName, Area) values (@n, '华东')", "DistributorInfo", "DistributorName")]
+        [InlineData("QuestionManager.aspx", "txtValue", null, "insert into QuestionInfo (QuestionName, QuestionInfo, QuestionDate) values (@n, 'x', '2026-12-25')", "QuestionInfo", "QuestionName")]
+        [InlineData("ResumeManager.aspx", "txtNewTitle", null, "insert into ResumeInfo (TrueName, Sex, IsLook) values (@n, '男', '0')", "ResumeInfo", "TrueName")]
+        public async Task SearchResultsStayFilteredOnTheNextPage(string manager, string box, string by, string insert, string table, string nameColumn)
+        {
+            string tag = Tag(), found = "页" + tag, other = "杂" + tag;
+            try
+            {
+                for (int i = 0; i < 31; i++)
+                    site.Execute(insert, ("@n", i < 11 ? found : other), ("@i", 100 + i));
+                var b = await site.LoginAsync();
+                var list = await b.GetAsync("src/" + manager);
+                var p = await b.PostAsync(list, by == null ? Fields(box, found) : Fields("DropDownList1", by, box, found), "btnSeach");
+                Assert.Contains("lbTotl\">11<", p.Html);
+                p = await b.PostAsync(p, target: "GridView1", argument: "Page$2");
+                Assert.Contains(found, p.Html);
+                Assert.DoesNotContain(other, p.Html);
+                Assert.Contains("lbTotl\">11<", p.Html);
+            }
+            finally
+            {
+                site.Execute("delete from " + table + " where " + nameColumn + " like @n", ("@n", "%" + tag));
             }
         }
 

@@ -73,6 +73,20 @@ namespace SiteTests
             var page = await site.NewBrowser().GetAsync("src/CompanyInfo.aspx");
             Assert.EndsWith("/src/AdminLogin.aspx", page.Url.AbsolutePath);
             Assert.DoesNotContain("条留言", page.Html);
+
+            // A form posted back with no session goes to the login too, and its button does nothing.
+            string tag = Tag();
+            var form = await (await site.LoginAsync()).GetAsync("src/ProductTypeManager.aspx");
+            try
+            {
+                page = await site.NewBrowser().PostAsync(form, Fields("txtValue", "匿" + tag), "btnAdd");
+                Assert.EndsWith("/src/AdminLogin.aspx", page.Url.AbsolutePath);
+                Assert.Equal(0L, site.Scalar("select count(*) from ProducTypeInfo where ProductType = @t", ("@t", "匿" + tag)));
+            }
+            finally
+            {
+                site.Execute("delete from ProducTypeInfo where ProductType = @t", ("@t", "匿" + tag));
+            }
         }
 
         static int[] Counts(WebPage page)

@@ -54,6 +54,10 @@ namespace SiteTests
                 Assert.Contains("旧密码输入错误！", p.Html);
                 Assert.Equal("old1", site.Scalar("select AdminPwd from AdminInfo where AdminName = @n", ("@n", name)));
 
+                p = await b.PostAsync(page, Fields("txtOldPwd", "old1", "txtNewPwd", "new1", "txtReplyPwd", "new2"), "btnSubmit");
+                Assert.Contains("两次输入的新密码不一致！", p.Html);
+                Assert.Equal("old1", site.Scalar("select AdminPwd from AdminInfo where AdminName = @n", ("@n", name)));
+
                 p = await b.PostAsync(page, Fields("txtOldPwd", "old1", "txtNewPwd", "new1", "txtReplyPwd", "new1"), "btnSubmit");
                 Assert.Contains("密码修改成功！", p.Html);
                 Assert.False(await CanLogIn(name, "old1"));
@@ -127,6 +131,11 @@ namespace SiteTests
 
                 // With no userName nothing changes.
                 await b.GetAsync("src/Handle.aspx?type=1");
+                Assert.Equal("普通管理员", site.Scalar("select Purview from AdminInfo where AdminName = @n", ("@n", name)));
+
+                // Nor for a visitor with no session, nor for an admin who is not VIP.
+                Assert.EndsWith("/src/AdminLogin.aspx", (await site.NewBrowser().GetAsync("src/Handle.aspx?type=1&userName=" + Uri.EscapeDataString(name))).Url.AbsolutePath);
+                await (await site.LoginAsync(name, "pw")).GetAsync("src/Handle.aspx?type=1&userName=" + Uri.EscapeDataString(name));
                 Assert.Equal("普通管理员", site.Scalar("select Purview from AdminInfo where AdminName = @n", ("@n", name)));
             }
             finally

@@ -208,12 +208,13 @@ namespace SiteTests
                 Assert.Equal("每吨一万", site.Scalar("select ReplayInfo from ReplyInfo where MessageId = @id", ("@id", id)));
                 Assert.Equal("1", site.Scalar("select IsReplay from MessageInfo where MessageId = @id", ("@id", id)));
 
-                // 不回复 leaves an empty reply and marks the message answered.
+                // 不回复 with no reply stores none and leaves the message unanswered.
                 long second = (long)site.Scalar("select MessageId from MessageInfo where MessageInfo = @m", ("@m", "样品" + tag));
                 approved = await b.PostAsync(await b.GetAsync("src/ShowMessage.aspx?MessageId=" + second), button: "btnOK");
                 p = await b.PostAsync(approved, Fields("txtReply", ""), "btnExit");
                 Assert.DoesNotContain("txtReply", p.Html);
-                Assert.Equal(1L, site.Scalar("select count(*) from ReplyInfo where MessageId = @id and ReplayInfo = ''", ("@id", second)));
+                Assert.Equal(0L, site.Scalar("select count(*) from ReplyInfo where MessageId = @id", ("@id", second)));
+                Assert.Equal("0", site.Scalar("select IsReplay from MessageInfo where MessageId = @id", ("@id", second)));
 
                 list = await b.GetAsync("src/MessageManager.aspx");
                 Assert.DoesNotContain("价格" + tag, list.Html);
@@ -314,6 +315,14 @@ namespace SiteTests
                 p = await b.PostAsync(list, target: "GridView1", argument: "Delete$" + RowOf(list, "乙" + tag));
                 Assert.Contains("订单信息删除成功！", p.Html);
                 Assert.Equal(0L, site.Scalar("select count(*) from OrderInfo where LinkMan = @l", ("@l", "乙" + tag)));
+
+                // Ten a page: page 2 of eleven newest shipped orders holds the eleventh and none of twenty newer unshipped ones.
+                for (int i = 0; i < 31; i++)
+                    site.Execute("insert into OrderInfo (UserId, ProductId, Num, LinkMan, OrderDate, IsConsignment) select UserId, ProductId, '1', @l, '2099-' || @i, @s from UserInfo, ProductInfo where UserName = @u and ProductName = @p",
+                        ("@l", (i < 11 ? "发" : "未") + tag), ("@i", 100 + i), ("@s", i < 11 ? "1" : "0"), ("@u", "张" + tag), ("@p", "PE" + tag));
+                var page2 = await b.PostAsync(await b.PostAsync(byState, Fields("DropDownList2", "0"), target: "DropDownList2"), target: "GridView1", argument: "Page$2");
+                Assert.Contains("发" + tag, page2.Html);
+                Assert.DoesNotContain("未" + tag, page2.Html);
             }
             finally
             {
@@ -349,6 +358,12 @@ namespace SiteTests
                 Assert.Contains("友情链接删除成功！", p.Html);
                 Assert.DoesNotContain("塑料网" + tag, p.Html);
                 Assert.Contains("管道网" + tag, p.Html);
+
+                // The edit link of a link that is gone opens the list.
+                site.Execute("delete from FriendInfo where FriendId = @id", ("@id", id));
+                p = await b.GetAsync("src/FriendManager.aspx?friendId=" + id);
+                Assert.Equal(200, p.Status);
+                Assert.Equal("", p.Value("txtName"));
             }
             finally
             {

@@ -16,7 +16,8 @@ namespace SolleTra.admin
         {
             BLL.AdminBLL objAdmin = new AdminBLL(Server.MapPath("../database/#%#.asa"));
 
-            if (Request.QueryString["type"] != null)
+            //只有登录的VIP管理员才可以修改权限
+            if (Request.QueryString["type"] != null && Session["admin"] != null && (objAdmin.QueryPurview(Session["admin"].ToString().Trim()) ?? "").Trim() == "VIP管理员")
             {
                 if (Request.QueryString["userName"] != null)
                 {
