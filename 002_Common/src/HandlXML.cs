@@ -27,36 +27,43 @@ namespace Common
            // fetched.
            reade.XmlResolver = null;
 
-           while (reade.Read())
+           // The reader is closed in finally, so a missing id or imageName, or a malformed file,
+           // does not leave the file open.
+           try
            {
-               // MoveToContent skips whitespace, comments and processing instructions; every
-               // element with at least one attribute becomes an entry whatever its name, including
-               // the root if it carries attributes.
-               if (reade.MoveToContent() == XmlNodeType.Element)
+               while (reade.Read())
                {
-                   if (reade.HasAttributes == true)
+                   // MoveToContent skips whitespace, comments and processing instructions; every
+                   // element with at least one attribute becomes an entry whatever its name, including
+                   // the root if it carries attributes.
+                   if (reade.MoveToContent() == XmlNodeType.Element)
                    {
-                       ImageXML model = new ImageXML();
+                       if (reade.HasAttributes == true)
+                       {
+                           ImageXML model = new ImageXML();
 
-                       // id and imageName must be present on such an element; title is optional.
-                       model.Id = reade.GetAttribute("id").ToString();
+                           // id and imageName must be present on such an element; title is optional.
+                           model.Id = reade.GetAttribute("id").ToString();
 
-                       model.ImageName = reade.GetAttribute("imageName").ToString();
+                           model.ImageName = reade.GetAttribute("imageName").ToString();
 
-                       if(reade.GetAttribute("title")!=null)
-                           model.Title = reade.GetAttribute("title").ToString();
+                           if(reade.GetAttribute("title")!=null)
+                               model.Title = reade.GetAttribute("title").ToString();
 
-                       List.Add(model);
+                           List.Add(model);
 
-                       model = null;
+                           model = null;
 
 
+                       }
                    }
-               }
                
+               }
            }
-
-           reade.Close();
+           finally
+           {
+               reade.Close();
+           }
 
            return List;
 
