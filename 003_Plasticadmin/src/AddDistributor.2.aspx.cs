@@ -25,7 +25,7 @@ namespace Plastic.admin
 
         private void Bind()
         {
-            if (Request.QueryString["DistributorId"] != null)
+            if (Request.QueryString["DistributorId"] != null && objDistributor.QueryInfo("DistributorId", Request.QueryString["DistributorId"].ToString().Trim()).Count > 0)
             {
                 DistributorInfo model = objDistributor.QueryInfo("DistributorId", Request.QueryString["DistributorId"].ToString().Trim())[0];
                 txtName.Text = model.DistributorName.ToString();
@@ -53,6 +53,10 @@ namespace Plastic.admin
                 int indexOf = file.FileName.LastIndexOf(".");
                 string IName = file.FileName.Substring(0, indexOf);
                 string newName = IName + num + extName;
+                while (System.IO.File.Exists(path + "//" + newName))
+                {
+                    newName = IName + random.Next(100, 999) + extName;
+                }
 
                 file.SaveAs(path + "//" + newName);
 
@@ -95,7 +99,7 @@ namespace Plastic.admin
                         }
                         else
                         {
-                            strType = System.IO.Path.GetExtension(FileUpload2.FileName);
+                            strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
                             if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                             {
                                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -119,7 +123,7 @@ namespace Plastic.admin
                     }
                     else
                     {
-                        strType = System.IO.Path.GetExtension(FileUpload1.FileName);
+                        strType = System.IO.Path.GetExtension(FileUpload1.FileName).ToLower();
                         if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                         {
                             Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -132,9 +136,9 @@ namespace Plastic.admin
                             }
                             else
                             {
-                                model.DelegationImage = SaveImage(FileUpload1);
                                 if (FileUpload2.FileName == "")
                                 {
+                                    model.DelegationImage = SaveImage(FileUpload1);
                                     model.DistributorImage = "";
                                     if (objDistributor.InsertInfo(model) > 0)
                                     {
@@ -143,7 +147,7 @@ namespace Plastic.admin
                                 }
                                 else
                                 {
-                                    strType = System.IO.Path.GetExtension(FileUpload2.FileName);
+                                    strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
                                     if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                                     {
                                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -156,6 +160,7 @@ namespace Plastic.admin
                                         }
                                         else
                                         {
+                                            model.DelegationImage = SaveImage(FileUpload1);
                                             model.DistributorImage = SaveImage(FileUpload2);
                                             if (objDistributor.InsertInfo(model) > 0)
                                             {
@@ -186,7 +191,7 @@ namespace Plastic.admin
                         }
                         else
                         {
-                            strType = System.IO.Path.GetExtension(FileUpload2.FileName);
+                            strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
                             if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                             {
                                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -210,7 +215,7 @@ namespace Plastic.admin
                     }
                     else
                     {
-                        strType = System.IO.Path.GetExtension(FileUpload1.FileName);
+                        strType = System.IO.Path.GetExtension(FileUpload1.FileName).ToLower();
                         if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                         {
                             Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -223,9 +228,9 @@ namespace Plastic.admin
                             }
                             else
                             {
-                                model.DelegationImage = SaveImage(FileUpload1);
                                 if (FileUpload2.FileName == "")
                                 {
+                                    model.DelegationImage = SaveImage(FileUpload1);
                                     model.DistributorImage = this.ViewState["distributorImage"].ToString();
                                     if (objDistributor.UpdateByDistributorId(model) > 0)
                                     {
@@ -234,7 +239,7 @@ namespace Plastic.admin
                                 }
                                 else
                                 {
-                                    strType = System.IO.Path.GetExtension(FileUpload2.FileName);
+                                    strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
                                     if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
                                     {
                                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -247,6 +252,7 @@ namespace Plastic.admin
                                         }
                                         else
                                         {
+                                            model.DelegationImage = SaveImage(FileUpload1);
                                             model.DistributorImage = SaveImage(FileUpload2);
                                             if (objDistributor.UpdateByDistributorId(model) > 0)
                                             {

@@ -26,7 +26,7 @@ namespace Plastic.admin
         //绑定页面方法
         private void Bind()
         {
-            if (Request.QueryString["DistributorId"] != null)
+            if (Request.QueryString["DistributorId"] != null && objDistributor.QueryInfo("DistributorId", Request.QueryString["DistributorId"].ToString().Trim()).Count > 0)
             {
                 DistributorInfo objDisInfo = objDistributor.QueryInfo("DistributorId", Request.QueryString["DistributorId"].ToString().Trim())[0];
                 txtName.Text = objDisInfo.DistributorName.ToString();
@@ -64,6 +64,10 @@ namespace Plastic.admin
                 string memoryname = file.FileName.Substring(0, pos);
                 //利用上传的图片名称加随机数的方式，构造一个新的图片名称，来重新保存该图片
                 string imageName = memoryname + rannum + extname;
+                while (System.IO.File.Exists(mapPath + "//" + imageName))
+                {
+                    imageName = memoryname + ran.Next(100, 999) + extname;
+                }
                 //保存图片
                 file.SaveAs(mapPath + "//" + imageName);
                 FileName= imageName;
@@ -163,10 +167,10 @@ namespace Plastic.admin
                             }
                             else
                             {
-                                //保存图片路径
-                                objDisInfo.DelegationImage = SaveImage(FileUpload1);
                                 if (FileUpload2.FileName == "")
                                 {
+                                    //保存图片路径
+                                    objDisInfo.DelegationImage = SaveImage(FileUpload1);
                                     objDisInfo.DistributorImage = "";
                                     if (objDistributor.InsertInfo(objDisInfo) > 0)
                                     {
@@ -196,6 +200,7 @@ namespace Plastic.admin
                                         else
                                         {
                                             //保存图片路径
+                                            objDisInfo.DelegationImage = SaveImage(FileUpload1);
                                             objDisInfo.DistributorImage = SaveImage(FileUpload2);
                                             if (objDistributor.InsertInfo(objDisInfo) > 0)
                                             {
@@ -280,10 +285,10 @@ namespace Plastic.admin
                             }
                             else
                             {
-                                //保存图片路径
-                                objDisInfo.DelegationImage = SaveImage(FileUpload1);
                                 if (FileUpload2.FileName == "")
                                 {
+                                    //保存图片路径
+                                    objDisInfo.DelegationImage = SaveImage(FileUpload1);
                                     objDisInfo.DistributorImage = ViewState["distributorImage"].ToString();
                                     if (objDistributor.UpdateByDistributorId(objDisInfo) > 0)
                                     {
@@ -313,6 +318,7 @@ namespace Plastic.admin
                                         else
                                         {
                                             //保存图片路径
+                                            objDisInfo.DelegationImage = SaveImage(FileUpload1);
                                             objDisInfo.DistributorImage = SaveImage(FileUpload2);
                                             if (objDistributor.UpdateByDistributorId(objDisInfo) > 0)
                                             {

@@ -32,7 +32,7 @@ namespace Plastic.admin
         #region 绑定数据
         private void Bind()
         {
-            if (Request.QueryString["HonorId"] != null)
+            if (Request.QueryString["HonorId"] != null && objHonor.QueryInfo("HonorId", Request.QueryString["HonorId"].Trim()).Count > 0)
             {
                 int id = Convert.ToInt32(Request.QueryString["HonorId"].Trim().ToString());
 
@@ -71,6 +71,10 @@ namespace Plastic.admin
                 string str = fileName.Substring(0, i);
                 //重命名文件名称
                 string reanmed = str + n + ex;
+                while (System.IO.File.Exists(physicalPath + "//" + reanmed))
+                {
+                    reanmed = str + rd.Next(100, 999) + ex;
+                }
                 //文件存储新路径+文件名称
                 file.SaveAs(physicalPath + "//" + reanmed);
                 //新文件名称存储到数据库字段中
@@ -109,7 +113,7 @@ namespace Plastic.admin
             {
                 if (FileUpload1.FileName != "")
                 {
-                    ph = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    ph = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (ph != ".jpg" && ph != ".png" && ph != ".gif" && ph != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -140,7 +144,7 @@ namespace Plastic.admin
 
                 if (FileUpload1.FileName != "")
                 {
-                    ph = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    ph = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (ph != ".jpg" && ph != ".png" && ph != ".gif" && ph != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");

@@ -29,7 +29,7 @@ namespace Plastic.admin
 
         private void Bind()
         {
-            if (Request.QueryString["HonorId"] != null)
+            if (Request.QueryString["HonorId"] != null && objHonor.QueryInfo("HonorId", Request.QueryString["HonorId"].Trim()).Count > 0)
             {
                 int honorId = Convert.ToInt32(Request.QueryString["HonorId"].Trim().ToString());
                 txtName.Text = objHonor.QueryInfo("HonorId", honorId + "")[0].HonorTitle.ToString();
@@ -53,6 +53,10 @@ namespace Plastic.admin
                 int j = _name.LastIndexOf(".");
                 string _filename = _name.Substring(0, j);
                 string _filename1 = _filename + i + fileExtension;
+                while (System.IO.File.Exists(_filepath + "//" + _filename1))
+                {
+                    _filename1 = _filename + _rnd.Next(100, 999) + fileExtension;
+                }
                 file.SaveAs(_filepath + "//" + _filename1);
                 fileString = _filename1;
             }

@@ -28,7 +28,7 @@ namespace Plastic.admin
 
             if (!IsPostBack)
             {
-                if (Request.QueryString["JobId"] != null)
+                if (Request.QueryString["JobId"] != null && objJob.QueryInfo("JobId", Request.QueryString["JobId"].ToString().Trim()).Count > 0)
                 {
                     //页面绑定信息
                     Bind();

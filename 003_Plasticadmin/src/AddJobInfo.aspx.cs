@@ -21,7 +21,7 @@ namespace Plastic.admin
             objJob = new JobInfoBLL(Server.MapPath("../database/#%#.asa"));
             if (!this.Page.IsPostBack)
             {
-                if (Request.QueryString["JobId"]!=null)
+                if (Request.QueryString["JobId"]!=null && objJob.QueryInfo("JobId", Request.QueryString["JobId"].ToString().Trim()).Count > 0)
                 {
                     Bind();
                 }

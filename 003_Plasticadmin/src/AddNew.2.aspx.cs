@@ -16,7 +16,7 @@ namespace Plastic.admin
             typeId = Session["newTypeId"].ToString().Trim();
             if (!Page.IsPostBack)
             {
-                if (Request.QueryString["titleId"] != null)
+                if (Request.QueryString["titleId"] != null && objNew.QueryInfo("NewId", Request.QueryString["titleId"].Trim()).Count > 0)
                 {
                     int titleId = Convert.ToInt32(Request.QueryString["titleId"].Trim().ToString());
                     this.txtTitle.Text = objNew.QueryInfo("NewId", titleId + "")[0].NewTitle.ToString();

@@ -26,7 +26,7 @@ namespace Plastic.admin
             if (!Page.IsPostBack)
             {
                 #region 更新新闻内容
-                if (Request.QueryString["titleId"] != null)
+                if (Request.QueryString["titleId"] != null && objNew.QueryInfo("NewId", Request.QueryString["titleId"].Trim()).Count > 0)
                 {
                     int index=Convert.ToInt32(Request.QueryString["titleId"].Trim().ToString());
                     txtTitle.Text = objNew.QueryInfo("NewId", index + "")[0].NewTitle.ToString();

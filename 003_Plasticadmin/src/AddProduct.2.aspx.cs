@@ -55,7 +55,7 @@ namespace Plastic.admin
         private void Bind()
         {
             //如果是修改,就将TextBox控件以及Label控件中添加值
-            if (Request.QueryString["ProductId"]!=null)
+            if (Request.QueryString["ProductId"]!=null && objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim()).Count > 0)
             {
                 ProductInfo infos = objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim())[0];
                 //添加值
@@ -108,6 +108,10 @@ namespace Plastic.admin
                 int i = fileName.LastIndexOf(".");
                 string num = fileName.Substring(0, i);
                 string newName = num + name + exe;
+                while (File.Exists(ImageRoot + "//" + newName))
+                {
+                    newName = num + random.Next(100, 999) + exe;
+                }
                 //将文件保存在指定目录下
                 file.SaveAs(ImageRoot + "//" + newName);
                 //赋值路径
@@ -164,7 +168,7 @@ namespace Plastic.admin
                 else
                 {
                     //验证文件类型
-                    string exe = Path.GetExtension(FileUpload1.FileName.Trim());
+                    string exe = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (exe != ".jpg" && exe != ".png" && exe != ".gif" && exe != ".bmp")
                     {
                          Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -198,7 +202,7 @@ namespace Plastic.admin
                 else
                 {
                     //验证文件类型
-                    string exe = Path.GetExtension(FileUpload1.FileName.Trim());
+                    string exe = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (exe != ".jpg" && exe != ".png" && exe != ".gif" && exe != ".bmp")
                     {
                          Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");

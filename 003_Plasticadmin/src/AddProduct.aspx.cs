@@ -60,7 +60,7 @@ namespace Plastic.admin
         private void Bind()
         {
 
-            if (Request.QueryString["ProductId"] != null)
+            if (Request.QueryString["ProductId"] != null && objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim()).Count > 0)
             {
                 Models.ProductInfo pInfo = objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim())[0];
 
@@ -124,6 +124,10 @@ namespace Plastic.admin
                 string fileNew = postedName.Substring(0, postion);
                 //重新组合文件名
                 string newfilename = fileNew + RndNum1 + ExtendName;
+                while (System.IO.File.Exists(UploadPath + "//" + newfilename))
+                {
+                    newfilename = fileNew + seed1.Next(100, 999) + ExtendName;
+                }
                 file.SaveAs(UploadPath + "//" + newfilename);
                 //返回修改后的名称
                 filename = newfilename;

@@ -31,7 +31,7 @@ namespace Plastic.admin
         }
         private void Bind()
         {
-            if (Request.QueryString["ProjectId"] != null)
+            if (Request.QueryString["ProjectId"] != null && objProject.QueryInfo("ProjectId", Request.QueryString["ProjectId"].Trim()).Count > 0)
             {
                 int id = Convert.ToInt32(Request.QueryString["ProjectId"].Trim().ToString());
                 txtName.Text = objProject.QueryInfo("ProjectId", id + "")[0].ProjectName.ToString();
@@ -50,6 +50,10 @@ namespace Plastic.admin
                 int index = file.FileName.LastIndexOf(".");
                 String fName = file.FileName.Substring(0, index);
                 String newFilename = fName + r + dict;
+                while (File.Exists(path + "//" + newFilename))
+                {
+                    newFilename = fName + random.Next(100, 999) + dict;
+                }
                 file.SaveAs(path + "//" + newFilename);
                 filename = newFilename;
             }
@@ -96,7 +100,7 @@ namespace Plastic.admin
                 else
                 {
                     //得到上传文件的后缀是否满足要求
-                    string extension = Path.GetExtension(FileUpload1.FileName.Trim());
+                    string extension = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -132,7 +136,7 @@ namespace Plastic.admin
                 else
                 {
                     //得到上传文件的后缀是否满足要求
-                    string extension = Path.GetExtension(FileUpload1.FileName.Trim());
+                    string extension = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
                     if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");

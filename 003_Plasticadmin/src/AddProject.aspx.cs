@@ -25,7 +25,7 @@ namespace Plastic.admin
         }
         private void Bind()
         {
-            if (Request.QueryString["ProjectId"] != null)
+            if (Request.QueryString["ProjectId"] != null && objProject.QueryInfo("ProjectId", Request.QueryString["ProjectId"].Trim()).Count > 0)
             {
                 int ProjectId = Convert.ToInt32(Request.QueryString["ProjectId"].Trim().ToString());
                 txtName.Text = objProject.QueryInfo("ProjectId", ProjectId + "")[0].ProjectName.ToString();
@@ -49,6 +49,10 @@ namespace Plastic.admin
                 int ifileExt = fileName.LastIndexOf('.');
                 string myfileExt = fileName.Substring(0, ifileExt);
                 string myfileName = myfileExt + RandKey + extensFileName;
+                while (File.Exists(path + "//" + myfileName))
+                {
+                    myfileName = myfileExt + ran.Next(100, 999) + extensFileName;
+                }
                 file.SaveAs(path + "//" + myfileName);
                 name = myfileName;
             }

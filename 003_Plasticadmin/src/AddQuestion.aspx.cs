@@ -20,7 +20,7 @@ namespace Plastic.admin
             objQuestion = new QuestionInfoBLL(Server.MapPath("../database/#%#.asa"));
             if (!this.Page.IsPostBack)
             {
-                if (Request.QueryString["QuestionId"] != null)
+                if (Request.QueryString["QuestionId"] != null && objQuestion.QueryInfo("QuestionId", Request.QueryString["QuestionId"].Trim().ToString()).Count > 0)
                 {
                      Bind();
                 }

@@ -24,7 +24,7 @@ namespace Plastic.admin
 
         private void Bind()
         {
-            if (Request.QueryString["ReportId"] != null)
+            if (Request.QueryString["ReportId"] != null && objReport.QueryInfo("ReportId", Request.QueryString["ReportId"].ToString().Trim()).Count > 0)
             {
                 ReporInfo model = objReport.QueryInfo("ReportId", Request.QueryString["ReportId"].ToString().Trim())[0];
                 txtName.Text = model.ReportName.ToString();
@@ -46,6 +46,10 @@ namespace Plastic.admin
                 int indexOf = file.FileName.LastIndexOf(".");
                 string IName = file.FileName.Substring(0, indexOf);
                 string newName = IName + num + extName;
+                while (System.IO.File.Exists(path + "//" + newName))
+                {
+                    newName = IName + random.Next(100, 999) + extName;
+                }
 
                 file.SaveAs(path + "//" + newName);
 

@@ -27,7 +27,7 @@ namespace Plastic.admin
         //绑定页面控件
         private void Bind()
         {
-            if (Request.QueryString["ReportId"] != null)
+            if (Request.QueryString["ReportId"] != null && objReport.QueryInfo("ReportId", Request.QueryString["ReportId"].ToString().Trim()).Count > 0)
             {
                 ReporInfo objReportInfo = objReport.QueryInfo("ReportId", Request.QueryString["ReportId"].ToString().Trim())[0];
                 txtName.Text = objReportInfo.ReportName.ToString();
@@ -59,6 +59,10 @@ namespace Plastic.admin
                 string memoryname = file.FileName.Substring(0, pos);
                 //利用上传的图片名称加随机数的方式，构造一个新的图片名称，来重新保存该图片
                 string ImageName = memoryname + rannum + extname;
+                while (System.IO.File.Exists(mapPath + "//" + ImageName))
+                {
+                    ImageName = memoryname + ran.Next(100, 999) + extname;
+                }
                 //保存图片
                 file.SaveAs(mapPath + "//" + ImageName);
                 ReporImageName = ImageName;

@@ -82,8 +82,7 @@ namespace Plastic.admin
                 objFriends.FriendId =Convert.ToInt32(Request.QueryString["friendId"]);
                 if (objFriend.UpdateById(objFriends) > 0)
                 {
-                    Page.ClientScript.RegisterClientScriptBlock(GetType(), "123", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接修改成功！',300,180,'提示');</script>");
-                    Response.Redirect("FriendManager.aspx");
+                    Page.ClientScript.RegisterClientScriptBlock(GetType(), "123", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接修改成功！',300,180,'提示','location.href=\"FriendManager.aspx\"');</script>");
                 }
             }
             else

@@ -76,8 +76,7 @@ namespace Plastic.admin
                 friend.FriendId = Convert.ToInt32(Request.QueryString["friendId"]);
                 if (objFriend.UpdateById(friend) > 0)
                 {
-                    Page.ClientScript.RegisterClientScriptBlock(GetType(), "123", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接修改成功！',300,180,'提示');</script>");
-                    Response.Redirect("FriendManager.aspx");
+                    Page.ClientScript.RegisterClientScriptBlock(GetType(), "123", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接修改成功！',300,180,'提示','location.href=\"FriendManager.aspx\"');</script>");
                 }
             }
             else

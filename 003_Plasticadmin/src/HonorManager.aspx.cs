@@ -29,6 +29,7 @@ namespace Plastic.admin
 
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objHonorInfo.QueryInfo("All",null);
             GridView1.DataBind();
             lbTotl.Text = objHonorInfo.QueryInfo("All", null).Count.ToString();
@@ -57,7 +58,15 @@ namespace Plastic.admin
         {
             GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //查询后翻页时按原查询条件绑定
+            if (ViewState["search"] != null)
+            {
+                btnSeach_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
 
         /// <summary>
@@ -86,6 +95,7 @@ namespace Plastic.admin
                 lbTotl.Text = hInfo.Count.ToString();
                 
                 lbPage.Text = GridView1.PageCount.ToString();
+                ViewState["search"] = true;
             }
             else 
             {

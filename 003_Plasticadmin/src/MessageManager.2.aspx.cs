@@ -88,6 +88,7 @@ namespace Plastic.admin
                 {
                     int deseaseId = Convert.ToInt32(GridView1.DataKeys[i].Value.ToString());
                     objMessage.DeleteByMessageId(deseaseId);
+                    objReply.DeleteByMessageId(deseaseId);
                 }
             }
             Bind();

@@ -83,6 +83,7 @@ namespace Plastic.admin
                     int messageId = Convert.ToInt32(GridView1.DataKeys[i].Value.ToString());
 
                     objMessage.DeleteByMessageId(messageId);
+                    objReply.DeleteByMessageId(messageId);
                 }
             }
 

@@ -56,6 +56,10 @@ namespace Plastic.admin
                 int t = fileName.LastIndexOf(".");
                 string _tupian = fileName.Substring(0, t);//获取文件名
                 string tupian = _tupian + x + extion;
+                while (File.Exists(GetPathInFolder(virturepath, tupian)))
+                {
+                    tupian = _tupian + rnd.Next(100, 999) + extion;
+                }
                 file.SaveAs(GetPathInFolder(virturepath, tupian));
                 //图片保存成功返回名称
                 str = tupian;
@@ -117,7 +121,7 @@ namespace Plastic.admin
             }
             else
             {
-                string extion = Path.GetExtension(FileUpload1.FileName);
+                string extion = Path.GetExtension(FileUpload1.FileName).ToLower();
                 if (extion != ".jpg" && extion != ".png" && extion != ".gif" && extion != ".bmp")
                 {
                     Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -169,7 +173,7 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    string extion = Path.GetExtension(FileUpload2.FileName);
+                    string extion = Path.GetExtension(FileUpload2.FileName).ToLower();
                     if (extion != ".jpg" && extion != ".png" && extion != ".gif" && extion != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");

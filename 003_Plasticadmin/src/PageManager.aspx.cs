@@ -63,6 +63,10 @@ namespace Plastic.admin
                 int index = name.LastIndexOf(".");
                 string fileName = name.Substring(0, index);
                 string newFileName = fileName + myRan + extensionName;
+                while (File.Exists(dir + "//" + newFileName))
+                {
+                    newFileName = fileName + ran.Next(100, 999) + extensionName;
+                }
                 file.SaveAs(dir + "//" + newFileName);
                 result = newFileName;
             }

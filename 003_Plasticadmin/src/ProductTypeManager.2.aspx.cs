@@ -67,7 +67,7 @@ namespace Plastic.admin
 
         protected void btnSeach_Click(object sender, EventArgs e)
         {
-            if (txtValue.Text == "")
+            if (txtValue.Text.Trim() == "")
             {
                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "addInfo", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
             }
@@ -80,7 +80,7 @@ namespace Plastic.admin
                 else
                 {
                     ProducTypeInfo model = new ProducTypeInfo();
-                    model.ProductType = txtValue.Text;
+                    model.ProductType = txtValue.Text.Trim();
                     if (objProducType.InsertInfo(model) > 0)
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "addSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('产品类别添加成功！',300,180,'提示');</script>");

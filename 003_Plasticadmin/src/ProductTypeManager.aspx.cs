@@ -72,7 +72,7 @@ namespace Plastic.admin
         }
         protected void btnSeach_Click(object sender, EventArgs e)
         {
-            if (txtValue.Text == "")//判断输入的文本框是否为空
+            if (txtValue.Text.Trim() == "")//判断输入的文本框是否为空
             {
                 //弹出信息提示框
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "addInfo", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
@@ -88,7 +88,7 @@ namespace Plastic.admin
                     //声明并实例化产品类型对象
                     ProducTypeInfo producInfo = new ProducTypeInfo();
                     //获取输入的产品类型值
-                    producInfo.ProductType = txtValue.Text;
+                    producInfo.ProductType = txtValue.Text.Trim();
                     //执行添加操作
                     if (objProducType.InsertInfo(producInfo) > 0)
                     {

@@ -28,6 +28,7 @@ namespace Plastic.admin
         }
         private void Bind()
         {
+            ViewState["search"] = null;
             GridView1.DataSource = objProject.QueryInfo("All",null);
             GridView1.DataBind();
             lbTotl.Text = objProject.QueryInfo("All", null).Count.ToString();
@@ -54,7 +55,15 @@ namespace Plastic.admin
         {
             GridView1.PageIndex = e.NewPageIndex;
             lbCurrent.Text = (e.NewPageIndex + 1) + "";
-            Bind();
+            //查询后翻页时按原查询条件绑定
+            if (ViewState["search"] != null)
+            {
+                btnSeach_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
         protected void btnSeach_Click(object sender, EventArgs e)
         {
@@ -72,6 +81,7 @@ namespace Plastic.admin
                     GridView1.DataBind();
                     lbTotl.Text = list.Count.ToString();
                     lbPage.Text = GridView1.PageCount.ToString();
+                    ViewState["search"] = true;
                 }
                 else
                 {

@@ -16,7 +16,7 @@ namespace Plastic.admin
             objProductType = new ProducTypeInfoBLL(Server.MapPath("../database/Admin.mdb"));
             if (!this.Page.IsPostBack)
             {
-                if (Request.QueryString["ProductTypeId"] !=null)
+                if (Request.QueryString["ProductTypeId"] !=null && objProductType.QueryInfo("ProductTypeId", Request.QueryString["ProductTypeId"].ToString()).Count > 0)
                 {
                     txtValue.Text = objProductType.QueryInfo("ProductTypeId", Request.QueryString["ProductTypeId"].ToString())[0].ProductType;
                 }

@@ -20,7 +20,7 @@ namespace Plastic.admin
             objProductType = new ProducTypeInfoBLL(Server.MapPath("../database/#%#.asa"));
             if (!this.Page.IsPostBack)
             {
-                if (Request.QueryString["ProductTypeId"] != null)
+                if (Request.QueryString["ProductTypeId"] != null && objProductType.QueryInfo("ProductTypeId", Request.QueryString["ProductTypeId"].ToString()).Count > 0)
                 {
                     this.txtValue.Text = objProductType.QueryInfo("ProductTypeId", Request.QueryString["ProductTypeId"].ToString())[0].ProductType;
                 }

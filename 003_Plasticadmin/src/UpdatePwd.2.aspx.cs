@@ -25,6 +25,7 @@ namespace Plastic.admin
                 {
                     if (objAdmin.UpdatePwd(Session["admin"].ToString(), txtNewPwd.Text.Trim()))
                     {
+                        Session["adminPwd"] = txtNewPwd.Text.Trim();
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "updatepwd", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('密码修改成功！',300,180,'提示');</script>");
                     }
                 }

@@ -20,7 +20,7 @@ namespace Plastic.admin
             objReply = new ReplyInfoBLL(Server.MapPath("../database/#%#.asa"));
             if (!this.Page.IsPostBack)
             {
-                if (Request.QueryString["ReplyId"] != null)
+                if (Request.QueryString["ReplyId"] != null && objReply.QueryInfo("ReplyId", Request.QueryString["ReplyId"].ToString().Trim()).Count > 0)
                 {
                     Bind();
                 }

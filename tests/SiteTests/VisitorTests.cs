@@ -351,7 +351,8 @@ namespace SiteTests
                 Assert.EndsWith("FriendManager.aspx?friendId=" + id, edit.Url.PathAndQuery);
                 Assert.Equal("http://pipe.example/", edit.Value("txtValue"));
                 p = await b.PostAsync(edit, Fields("txtName", "管道网" + tag), "btnSeach");
-                Assert.Equal("/src/FriendManager.aspx", p.Url.PathAndQuery);
+                Assert.Contains("Alert('友情链接修改成功！',300,180,'提示','location.href=\"FriendManager.aspx\"')", p.Html);
+                p = await b.GetAsync("src/FriendManager.aspx");
                 Assert.Equal("管道网" + tag, site.Scalar("select Title from FriendInfo where FriendId = @id", ("@id", id)));
 
                 p = await b.PostAsync(p, target: "GridView1", argument: "Delete$" + RowOf(p, "塑料网" + tag));
