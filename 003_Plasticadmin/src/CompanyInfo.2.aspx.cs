@@ -27,7 +27,7 @@ namespace Plastic.admin
         /// <param name="e"></param>
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            if (txtContent.Text=="")
+            if (txtContent.Text.Trim()=="")
             {
                  Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('公司简介不能为空！',300,180,'提示');</script>");
             }

@@ -34,7 +34,7 @@ namespace Plastic.admin
 
             #region 提交修改
 
-            if (txtContent.Text == "")
+            if (txtContent.Text.Trim() == "")
             {
                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('招聘流程不能为空！',300,180,'提示');</script>");
                 return;

@@ -27,7 +27,7 @@ namespace Plastic.admin
         }
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            if (txtContent.Text=="")
+            if (txtContent.Text.Trim()=="")
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('招聘流程不能为空！',300,180,'提示');</script>");
             }

@@ -224,9 +224,13 @@ namespace SiteTests
                 var page = await b.GetAsync("src/" + column + ".aspx");
                 Assert.Equal(((string)saved).Trim(), TextArea(page));
 
-                var p = await b.PostAsync(page, Fields("txtContent", ""), "btnSubmit");
-                Assert.Contains(label + "不能为空！", p.Html);
-                Assert.Equal(saved, site.Scalar("select " + column + " from SuggestInfo where SuggestId = 1"));
+                WebPage p;
+                foreach (string blank in new[] { "", "   " })
+                {
+                    p = await b.PostAsync(page, Fields("txtContent", blank), "btnSubmit");
+                    Assert.Contains(label + "不能为空！", p.Html);
+                    Assert.Equal(saved, site.Scalar("select " + column + " from SuggestInfo where SuggestId = 1"));
+                }
 
                 string html = "<p>新的" + label + " " + Tag() + "</p>";
                 p = await b.PostAsync(page, Fields("txtContent", html), "btnSubmit");
