@@ -29,8 +29,13 @@ namespace Plastic.admin
 
         protected void btnSeach_Click(object sender, EventArgs e)
         {            
+            if (txtValue.Text.Trim() == "")
+            {
+                this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "addInfo", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
+                return;
+            }
             ProducTypeInfo product = new ProducTypeInfo();
-            product.ProductType = txtValue.Text;
+            product.ProductType = txtValue.Text.Trim();
             product.ProductTypeId = System.Convert.ToInt32(Request.QueryString["ProductTypeId"]);
 
             if (objProductType.UpdateByProductTypeId(product) > 0)
