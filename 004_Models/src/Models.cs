@@ -174,14 +174,14 @@ namespace Models
             set { _address = value; }
         }
 
-        private string _fAX;
+        private string _fax;
         /// <summary>
         /// 传真
         /// </summary>
         public string FAX
         {
-            get { return _fAX; }
-            set { _fAX = value; }
+            get { return _fax; }
+            set { _fax = value; }
         }
 
         private string _suggest;
@@ -334,14 +334,14 @@ namespace Models
             set { _messageId = value; }
         }
 
-        private string _messageInfo;
+        private string _messageInfomation;
         /// <summary>
         /// 留言信息
         /// </summary>
         public string MessageInfomation
         {
-            get { return _messageInfo; }
-            set { _messageInfo = value; }
+            get { return _messageInfomation; }
+            set { _messageInfomation = value; }
         }
 
         private string _messageDate;
@@ -565,14 +565,14 @@ namespace Models
             set { _productName = value; }
         }
 
-        private string _productInfo;
+        private string _productInfomation;
         /// <summary>
         /// 产品简介
         /// </summary>
         public string ProductInfomation
         {
-            get { return _productInfo; }
-            set { _productInfo = value; }
+            get { return _productInfomation; }
+            set { _productInfomation = value; }
         }
 
         private string _productImage;
@@ -835,14 +835,14 @@ namespace Models
             set { _questionName = value; }
         }
 
-        private string _questionInfo;
+        private string _questionInfomation;
         /// <summary>
         /// 常见问题解答
         /// </summary>
         public string QuestionInfomation
         {
-            get { return _questionInfo; }
-            set { _questionInfo = value; }
+            get { return _questionInfomation; }
+            set { _questionInfomation = value; }
         }
 
         private string _questionDate;
@@ -1115,14 +1115,14 @@ namespace Models
             set { _workExperience = value; }
         }
 
-        private string _qQ;
+        private string _qq;
         /// <summary>
         /// QQ
         /// </summary>
         public string QQ
         {
-            get { return _qQ; }
-            set { _qQ = value; }
+            get { return _qq; }
+            set { _qq = value; }
         }
 
         private string _email;
