@@ -3,13 +3,13 @@ using System;
 namespace Models
 {
     /// <summary>
-    /// 工程
+    /// 招聘信息
     /// </summary>
     public class JobInfo
     {
         private int _jobId;
         /// <summary>
-        /// 工程编号
+        /// 职位编号
         /// </summary>
         public int JobId
         {
@@ -19,7 +19,7 @@ namespace Models
 
         private string _jobName;
         /// <summary>
-        /// 工程名称
+        /// 职位名称
         /// </summary>
         public string JobName
         {
@@ -29,7 +29,7 @@ namespace Models
 
         private string _jobType;
         /// <summary>
-        /// 工程类型（电梯、自动扶梯、自动人行道）
+        /// 职位类型（全职、兼职）
         /// </summary>
         public string JobType
         {
@@ -39,7 +39,7 @@ namespace Models
 
         private int _jobNum;
         /// <summary>
-        /// 工程数量
+        /// 招聘人数
         /// </summary>
         public int JobNum
         {
@@ -49,7 +49,7 @@ namespace Models
 
         private string _jobAddress;
         /// <summary>
-        /// 工程地点
+        /// 工作地点
         /// </summary>
         public string JobAddress
         {
@@ -59,7 +59,7 @@ namespace Models
 
         private string _jobInfomation;
         /// <summary>
-        /// 工程介绍
+        /// 职位要求
         /// </summary>
         public string JobInfomation
         {
@@ -69,7 +69,7 @@ namespace Models
 
         private string _jobDate;
         /// <summary>
-        /// 工程日期
+        /// 发布日期
         /// </summary>
         public string JobDate
         {
@@ -442,7 +442,7 @@ namespace Models
 
         private string _recruitingProcess;
         /// <summary>
-        /// 招商过程
+        /// 招聘流程
         /// </summary>
         public string RecruitingProcess
         {
@@ -452,7 +452,7 @@ namespace Models
 
         private string _personTactics;
         /// <summary>
-        /// 人员促销
+        /// 人才策略
         /// </summary>
         public string PersonTactics
         {
