@@ -14,10 +14,10 @@ namespace Common
         /// <summary>
         /// 将连接access数据库的连接字符串和OleDbConnection对象链接起来
         /// </summary>
-        /// <param name="connection"></param>
-        public AccessHelper(string connection)
+        /// <param name="connectionString"></param>
+        public AccessHelper(string connectionString)
         {
-            con = new OleDbConnection(connection);
+            con = new OleDbConnection(connectionString);
         }
         /// <summary>
         /// 将sql语句的参数和OleDbConnection数据库相关连接管理，OleDbCommand对象链接起来构造的一个私有的方法
@@ -56,9 +56,9 @@ namespace Common
             {
                 PrepareCommand(cmd, con, sql, null);
                 //执行sql语句得到一个OleDbDatareader阅读器对象
-                OleDbDataReader oledb = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                OleDbDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
-                return oledb;
+                return reader;
             }
             catch
             {
@@ -92,12 +92,12 @@ namespace Common
         public override object ExecuteSclar(string sql)
         {
             OleDbCommand cmd = new OleDbCommand();
-            object oj = null;
+            object value = null;
             try
             {
                 PrepareCommand(cmd, con, sql, null);
                 //得到sql语句执行的结果
-                oj = cmd.ExecuteScalar();
+                value = cmd.ExecuteScalar();
                 cmd.Parameters.Clear();
             }
             catch
@@ -110,7 +110,7 @@ namespace Common
                 //关闭数据库连接
                 con.Close();
             }
-            return oj;
+            return value;
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Common
         /// <summary>
         /// 构造方法
         /// </summary>
-        public AccessHelper(string connection)
+        public AccessHelper(string connectionString)
         {
-            con = new OleDbConnection(connection);
+            con = new OleDbConnection(connectionString);
         }
         #endregion
 
@@ -174,7 +174,7 @@ namespace Common
         {
             OleDbCommand cmd = new OleDbCommand();
 
-            object rw = null;
+            object value = null;
 
             try
             {
@@ -182,7 +182,7 @@ namespace Common
 
                 // ExecuteScalar gives the first column of the first row, or null when the query
                 // returns no rows.
-                rw = cmd.ExecuteScalar();
+                value = cmd.ExecuteScalar();
 
                 cmd.Parameters.Clear();
             }
@@ -198,7 +198,7 @@ namespace Common
                 con.Close();
             }
 
-            return rw;
+            return value;
         }
 
         #endregion

@@ -23,20 +23,20 @@ namespace Common
             /*获取DateType配置,创建对象，访问相应的数据库*/
             string dataBasesType = System.Configuration.ConfigurationManager.AppSettings["DateType"].ToString().Trim();
             //操作数据库的连接字符串
-            string sqlconn = null;
+            string connectionString = null;
             if (dataBasesType.Trim().ToLower() == "access")
             {
                 //http://www.connectionstrings.com/   可以在这里查询各种连接字符串
                 //用于连接access数据库的连接字符串
-                sqlconn = "provider=Microsoft.Jet.OLEDB.4.0;" + "DATA Source = " + connection;
-                baseHelper = new AccessHelper(sqlconn);
+                connectionString = "provider=Microsoft.Jet.OLEDB.4.0;" + "DATA Source = " + connection;
+                baseHelper = new AccessHelper(connectionString);
 
             }
             else if (dataBasesType.Trim().ToLower() == "sqlserver")
             {
                 //用于连接sql server数据库的数据连接字符串
-                sqlconn = System.Configuration.ConfigurationManager.ConnectionStrings["sqlConnection"].ConnectionString.ToString().Trim();
-                baseHelper = new SqlHelper(sqlconn);
+                connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["sqlConnection"].ConnectionString.ToString().Trim();
+                baseHelper = new SqlHelper(connectionString);
             }
             return baseHelper;
         }

@@ -30,7 +30,7 @@ namespace Common
             string DateType = ConfigurationManager.AppSettings["DateType"].ToString().Trim();
 
             //定义连接数据源
-            string Connection = null;
+            string connectionString = null;
 
             // The connection argument is used only in this branch, as the Jet data source path;
             // the SQL Server branch ignores it and reads the sqlConnection connection string
@@ -38,16 +38,16 @@ namespace Common
             if (DateType.Trim().ToLower() == "access")
             {
                 //创建一个指向Access数据库的对象
-               Connection = @"provider=Microsoft.Jet.OLEDB.4.0;DATA Source = " + connection;
+               connectionString = @"provider=Microsoft.Jet.OLEDB.4.0;DATA Source = " + connection;
 
-               helper = new AccessHelper(Connection);
+               helper = new AccessHelper(connectionString);
 
             }
             else if (DateType.Trim().ToLower() == "sqlserver")
             {
-                Connection = ConfigurationManager.ConnectionStrings["sqlConnection"].ConnectionString.ToString().Trim();
+                connectionString = ConfigurationManager.ConnectionStrings["sqlConnection"].ConnectionString.ToString().Trim();
 
-                helper = new SqlHelper(Connection);
+                helper = new SqlHelper(connectionString);
             }
 
             // Any DateType other than access or sqlserver leaves helper null, and null is what the

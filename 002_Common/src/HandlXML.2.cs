@@ -15,32 +15,32 @@ namespace Common
         /// <returns></returns>
         public List<ImageXML> GetNode(string path)
         {
-            List<ImageXML> imges = new List<ImageXML>();
+            List<ImageXML> images = new List<ImageXML>();
             //用提供的文件构造XmlTextReader类
-            XmlTextReader data = new XmlTextReader(path);
-            data.XmlResolver = null;
+            XmlTextReader reader = new XmlTextReader(path);
+            reader.XmlResolver = null;
             //逐个读取带属性的元素节点
-            while (data.Read())
+            while (reader.Read())
             {
-                if (data.MoveToContent() == XmlNodeType.Element)
+                if (reader.MoveToContent() == XmlNodeType.Element)
                 {
-                    if (data.HasAttributes)
+                    if (reader.HasAttributes)
                     {
-                        ImageXML imge = new ImageXML();
-                        imge.Id = data.GetAttribute("id").ToString();
-                        imge.ImageName = data.GetAttribute("imageName").ToString();
-                        if (data.GetAttribute("title") != null)
+                        ImageXML image = new ImageXML();
+                        image.Id = reader.GetAttribute("id").ToString();
+                        image.ImageName = reader.GetAttribute("imageName").ToString();
+                        if (reader.GetAttribute("title") != null)
                         {
-                            imge.Title = data.GetAttribute("title").ToString();
+                            image.Title = reader.GetAttribute("title").ToString();
                         }
-                        imges.Add(imge);
-                        imge = null;
+                        images.Add(image);
+                        image = null;
                     }
                 }
 
             }
-            data.Close();
-            return imges;
+            reader.Close();
+            return images;
         }
         /// <summary>
         /// 更新image属性
@@ -53,8 +53,8 @@ namespace Common
             XmlDocument xmlDoc = new XmlDocument();//将xml文件加载到DOM结构中
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(path);
-            XmlElement pName = xmlDoc.SelectSingleNode("imagestore/image[@id='" + id + "']") as XmlElement;
-            pName.SetAttribute("imageName", text);
+            XmlElement element = xmlDoc.SelectSingleNode("imagestore/image[@id='" + id + "']") as XmlElement;
+            element.SetAttribute("imageName", text);
             xmlDoc.Save(path);
         }
         public void UpdateNode(string path, string text,string id,string title)
@@ -62,9 +62,9 @@ namespace Common
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(path);
-            XmlElement pName = xmlDoc.SelectSingleNode("imagestore/image[@id='" + id + "']") as XmlElement;
-            pName.SetAttribute("title", title);
-            pName.SetAttribute("imageName", text);
+            XmlElement element = xmlDoc.SelectSingleNode("imagestore/image[@id='" + id + "']") as XmlElement;
+            element.SetAttribute("title", title);
+            element.SetAttribute("imageName", text);
             xmlDoc.Save(path);
         }
         public string GetTitle(string path, string id)
@@ -72,8 +72,8 @@ namespace Common
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(path);
-            XmlElement pName = xmlDoc.SelectSingleNode("imagestore/image[@id='" + id + "']") as XmlElement;
-            return pName.GetAttribute("title").ToString();
+            XmlElement element = xmlDoc.SelectSingleNode("imagestore/image[@id='" + id + "']") as XmlElement;
+            return element.GetAttribute("title").ToString();
         }
     }
 }

@@ -19,38 +19,38 @@ namespace Common
     {
        public List<ImageXML> GetNode(string path)
        {
-           List<ImageXML> List = new List<ImageXML>();
+           List<ImageXML> images = new List<ImageXML>();
 
-           XmlTextReader reade = new XmlTextReader(path);
+           XmlTextReader reader = new XmlTextReader(path);
 
            // With no resolver, external resources the file refers to, such as a DTD, are not
            // fetched.
-           reade.XmlResolver = null;
+           reader.XmlResolver = null;
 
            // The reader is closed in finally, so a missing id or imageName, or a malformed file,
            // does not leave the file open.
            try
            {
-               while (reade.Read())
+               while (reader.Read())
                {
                    // MoveToContent skips whitespace, comments and processing instructions; every
                    // element with at least one attribute becomes an entry whatever its name, including
                    // the root if it carries attributes.
-                   if (reade.MoveToContent() == XmlNodeType.Element)
+                   if (reader.MoveToContent() == XmlNodeType.Element)
                    {
-                       if (reade.HasAttributes == true)
+                       if (reader.HasAttributes == true)
                        {
                            ImageXML model = new ImageXML();
 
                            // id and imageName must be present on such an element; title is optional.
-                           model.Id = reade.GetAttribute("id").ToString();
+                           model.Id = reader.GetAttribute("id").ToString();
 
-                           model.ImageName = reade.GetAttribute("imageName").ToString();
+                           model.ImageName = reader.GetAttribute("imageName").ToString();
 
-                           if(reade.GetAttribute("title")!=null)
-                               model.Title = reade.GetAttribute("title").ToString();
+                           if(reader.GetAttribute("title")!=null)
+                               model.Title = reader.GetAttribute("title").ToString();
 
-                           List.Add(model);
+                           images.Add(model);
 
                            model = null;
 
@@ -62,10 +62,10 @@ namespace Common
            }
            finally
            {
-               reade.Close();
+               reader.Close();
            }
 
-           return List;
+           return images;
 
        }
 

@@ -90,12 +90,12 @@ namespace Common
         public override object ExecuteSclar(string sql)
         {
             SqlCommand cmd = new SqlCommand();
-            object oj = null;
+            object value = null;
             try
             {
                 PrepareCommand(cmd, con, sql, null);
                 //得到sql语句执行的结果
-                oj = cmd.ExecuteScalar();
+                value = cmd.ExecuteScalar();
                 cmd.Parameters.Clear();
             }
             catch
@@ -108,7 +108,7 @@ namespace Common
                 //关闭数据库连接
                 con.Close();
             }
-            return oj;
+            return value;
         }
     }
 }

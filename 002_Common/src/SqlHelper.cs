@@ -172,7 +172,7 @@ namespace Common
         {
             SqlCommand cmd = new SqlCommand();
 
-            object rw = null;
+            object value = null;
 
             try
             {
@@ -180,7 +180,7 @@ namespace Common
 
                 // ExecuteScalar yields the first column of the first row, or null when the query
                 // returns no rows.
-                rw = cmd.ExecuteScalar();
+                value = cmd.ExecuteScalar();
 
                 cmd.Parameters.Clear();
             }
@@ -196,7 +196,7 @@ namespace Common
                 con.Close();
             }
 
-            return rw;
+            return value;
         }
 
         #endregion
