@@ -173,8 +173,8 @@ namespace Common
            // into the statement text.
            SqlParameter[] parames = new SqlParameter[]
            {
-               new SqlParameter("@databasename", (object)databasename),
-               new SqlParameter("@backuptodatabase", (object)backuptodatabase)
+               new SqlParameter("@databasename", databasename),
+               new SqlParameter("@backuptodatabase", backuptodatabase)
            };
 
            //执行影响的行数
@@ -227,8 +227,8 @@ namespace Common
 
            SqlParameter[] parames = new SqlParameter[]
            {
-               new SqlParameter("@databasename", (object)databasename),
-               new SqlParameter("@databasefile", (object)databasefile)
+               new SqlParameter("@databasename", databasename),
+               new SqlParameter("@databasefile", databasefile)
            };
 
            //执行影响的行数
