@@ -209,7 +209,7 @@ namespace Common
        /// 还原数据库，
        /// </summary>
        /// <param name="databasename">还原的数据库名称</param>
-       /// <param name="databasefile">还原的目标数据库</param>
+       /// <param name="databasefile">还原所用的备份文件路径</param>
        /// <returns></returns>
        public int RestoreDataBase(string databasename, string databasefile)
        {
