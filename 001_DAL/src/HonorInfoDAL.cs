@@ -22,20 +22,20 @@ namespace DAL
         /// </summary>
         private List<HonorInfo> _queryInfo(string sqlStr)
         {
-            List<HonorInfo> orderProductList = new List<HonorInfo>();
+            List<HonorInfo> honorInfoList = new List<HonorInfo>();
             IDataReader dr = null;
-            HonorInfo order = null;
+            HonorInfo honorInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new HonorInfo();
-                    order.HonorId = int.Parse(dr["HonorId"].ToString());
-                    order.HonorTitle = dr["HonorTitle"] as string;
-                    order.HonorContent = dr["HonorContent"] as string;
-                    order.HonorDate = dr["HonorDate"] as string;
-                    orderProductList.Add(order);
+                    honorInfo = new HonorInfo();
+                    honorInfo.HonorId = int.Parse(dr["HonorId"].ToString());
+                    honorInfo.HonorTitle = dr["HonorTitle"] as string;
+                    honorInfo.HonorContent = dr["HonorContent"] as string;
+                    honorInfo.HonorDate = dr["HonorDate"] as string;
+                    honorInfoList.Add(honorInfo);
                 }
             }
             catch (Exception ex)
@@ -50,7 +50,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return honorInfoList;
         }
 
         /// <summary>

@@ -22,35 +22,35 @@ namespace DAL
         /// </summary>
         private List<MessageInfo> _queryInfo(string sqlStr)
         {
-            List<MessageInfo> orderProductList = new List<MessageInfo>();
+            List<MessageInfo> messageInfoList = new List<MessageInfo>();
             IDataReader dr = null;
-            MessageInfo order = null;
+            MessageInfo messageInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new MessageInfo();
-                    order.MessageId = int.Parse(dr["MessageId"].ToString());
-                    order.MessageInfomation = dr["MessageInfo"] as string;
-                    order.MessageDate = dr["MessageDate"] as string;
+                    messageInfo = new MessageInfo();
+                    messageInfo.MessageId = int.Parse(dr["MessageId"].ToString());
+                    messageInfo.MessageInfomation = dr["MessageInfo"] as string;
+                    messageInfo.MessageDate = dr["MessageDate"] as string;
                     if (dr["IsReplay"].ToString().Trim() == "1")
                     {
-                        order.IsReplay = true;
+                        messageInfo.IsReplay = true;
                     }
                     else
                     {
-                        order.IsReplay = false;
+                        messageInfo.IsReplay = false;
                     }
                     if (dr["IsPass"].ToString().Trim() == "1")
                     {
-                        order.IsPass = true;
+                        messageInfo.IsPass = true;
                     }
                     else
                     {
-                        order.IsPass = false;
+                        messageInfo.IsPass = false;
                     }
-                    orderProductList.Add(order);
+                    messageInfoList.Add(messageInfo);
                 }
             }
             catch (Exception ex)
@@ -65,7 +65,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return messageInfoList;
         }
 
         /// <summary>

@@ -24,21 +24,21 @@ namespace DAL
         /// </summary>
         private List<NewInfo> _queryInfo(string sqlStr)
         {
-            List<NewInfo> orderProductList = new List<NewInfo>();
+            List<NewInfo> newInfoList = new List<NewInfo>();
             IDataReader dr = null;
-            NewInfo order = null;
+            NewInfo newInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new NewInfo();
-                    order.NewId = int.Parse(dr["NewId"].ToString());
-                    order.NewTitle = dr["NewTitle"] as string;
-                    order.NewContent = dr["NewContent"] as string;
-                    order.NewDate = dr["NewDate"] as string;
-                    order.NewType = objNewType.QueryInfo("NewTypeId", dr["NewTypeId"].ToString())[0];
-                    orderProductList.Add(order);
+                    newInfo = new NewInfo();
+                    newInfo.NewId = int.Parse(dr["NewId"].ToString());
+                    newInfo.NewTitle = dr["NewTitle"] as string;
+                    newInfo.NewContent = dr["NewContent"] as string;
+                    newInfo.NewDate = dr["NewDate"] as string;
+                    newInfo.NewType = objNewType.QueryInfo("NewTypeId", dr["NewTypeId"].ToString())[0];
+                    newInfoList.Add(newInfo);
                 }
             }
             catch (Exception ex)
@@ -53,7 +53,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return newInfoList;
         }
 
         /// <summary>

@@ -26,30 +26,30 @@ namespace DAL
         /// </summary>
         private List<ProductInfo> _queryInfo(string sqlStr)
         {
-            List<ProductInfo> orderProductList = new List<ProductInfo>();
+            List<ProductInfo> productInfoList = new List<ProductInfo>();
             IDataReader dr = null;
-            ProductInfo order = null;
+            ProductInfo productInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new ProductInfo();
-                    order.ProductId = int.Parse(dr["ProductId"].ToString());
-                    order.ProductName = dr["ProductName"] as string;
-                    order.ProductInfomation = dr["ProductInfo"] as string;
-                    order.ProductImage = dr["ProductImage"] as string;
-                    order.UploadDate = dr["UploadDate"] as string;
-                    order.ProductType = objProductType.QueryInfo("ProductTypeId", dr["ProductTypeId"].ToString()).FirstOrDefault();
+                    productInfo = new ProductInfo();
+                    productInfo.ProductId = int.Parse(dr["ProductId"].ToString());
+                    productInfo.ProductName = dr["ProductName"] as string;
+                    productInfo.ProductInfomation = dr["ProductInfo"] as string;
+                    productInfo.ProductImage = dr["ProductImage"] as string;
+                    productInfo.UploadDate = dr["UploadDate"] as string;
+                    productInfo.ProductType = objProductType.QueryInfo("ProductTypeId", dr["ProductTypeId"].ToString()).FirstOrDefault();
                     if (dr["IsCommend"].ToString().Trim() == "1")
                     {
-                        order.IsCommend = true;
+                        productInfo.IsCommend = true;
                     }
                     else
                     {
-                        order.IsCommend = false;
+                        productInfo.IsCommend = false;
                     }
-                    orderProductList.Add(order);
+                    productInfoList.Add(productInfo);
                 }
             }
             catch (Exception ex)
@@ -64,7 +64,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return productInfoList;
         }
 
         /// <summary>

@@ -22,20 +22,20 @@ namespace DAL
         /// </summary>
         private List<ProjectInfo> _queryInfo(string sqlStr)
         {
-            List<ProjectInfo> orderProductList = new List<ProjectInfo>();
+            List<ProjectInfo> projectInfoList = new List<ProjectInfo>();
             IDataReader dr = null;
-            ProjectInfo order = null;
+            ProjectInfo projectInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new ProjectInfo();
-                    order.ProjectId = int.Parse(dr["ProjectId"].ToString());
-                    order.ProjectName = dr["ProjectName"] as string;
-                    order.ProjectInfomation = dr["ProjectInfo"] as string;
-                    order.UploadDate = dr["UploadDate"] as string;
-                    orderProductList.Add(order);
+                    projectInfo = new ProjectInfo();
+                    projectInfo.ProjectId = int.Parse(dr["ProjectId"].ToString());
+                    projectInfo.ProjectName = dr["ProjectName"] as string;
+                    projectInfo.ProjectInfomation = dr["ProjectInfo"] as string;
+                    projectInfo.UploadDate = dr["UploadDate"] as string;
+                    projectInfoList.Add(projectInfo);
                 }
             }
             catch (Exception ex)
@@ -50,7 +50,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return projectInfoList;
         }
 
         /// <summary>

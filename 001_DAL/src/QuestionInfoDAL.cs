@@ -22,20 +22,20 @@ namespace DAL
         /// </summary>
         private List<QuestionInfo> _queryInfo(string sqlStr)
         {
-            List<QuestionInfo> orderProductList = new List<QuestionInfo>();
+            List<QuestionInfo> questionInfoList = new List<QuestionInfo>();
             IDataReader dr = null;
-            QuestionInfo order = null;
+            QuestionInfo questionInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new QuestionInfo();
-                    order.QuestionId = int.Parse(dr["QuestionId"].ToString());
-                    order.QuestionName = dr["QuestionName"] as string;
-                    order.QuestionInfomation = dr["QuestionInfo"] as string;
-                    order.QuestionDate = dr["QuestionDate"] as string;
-                    orderProductList.Add(order);
+                    questionInfo = new QuestionInfo();
+                    questionInfo.QuestionId = int.Parse(dr["QuestionId"].ToString());
+                    questionInfo.QuestionName = dr["QuestionName"] as string;
+                    questionInfo.QuestionInfomation = dr["QuestionInfo"] as string;
+                    questionInfo.QuestionDate = dr["QuestionDate"] as string;
+                    questionInfoList.Add(questionInfo);
                 }
             }
             catch (Exception ex)
@@ -50,7 +50,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return questionInfoList;
         }
 
         /// <summary>

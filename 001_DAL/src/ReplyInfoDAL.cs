@@ -24,20 +24,20 @@ namespace DAL
         /// </summary>
         private List<ReplyInfo> _queryInfo(string sqlStr)
         {
-            List<ReplyInfo> orderProductList = new List<ReplyInfo>();
+            List<ReplyInfo> replyInfoList = new List<ReplyInfo>();
             IDataReader dr = null;
-            ReplyInfo order = null;
+            ReplyInfo replyInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new ReplyInfo();
-                    order.ReplyId = int.Parse(dr["ReplyId"].ToString());
-                    order.ReplayInfo = dr["ReplayInfo"] as string;
-                    order.ReplayDate = dr["ReplayDate"] as string;
-                    order.MessageInfo = objMessage.QueryInfo("MessageId", dr["MessageId"].ToString())[0];
-                    orderProductList.Add(order);
+                    replyInfo = new ReplyInfo();
+                    replyInfo.ReplyId = int.Parse(dr["ReplyId"].ToString());
+                    replyInfo.ReplayInfo = dr["ReplayInfo"] as string;
+                    replyInfo.ReplayDate = dr["ReplayDate"] as string;
+                    replyInfo.MessageInfo = objMessage.QueryInfo("MessageId", dr["MessageId"].ToString())[0];
+                    replyInfoList.Add(replyInfo);
                 }
             }
             catch (Exception ex)
@@ -52,7 +52,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return replyInfoList;
         }
 
         /// <summary>

@@ -22,20 +22,20 @@ namespace DAL
         /// </summary>
         private List<SuggestInfo> _queryInfo(string sqlStr)
         {
-            List<SuggestInfo> orderProductList = new List<SuggestInfo>();
+            List<SuggestInfo> suggestInfoList = new List<SuggestInfo>();
             IDataReader dr = null;
-            SuggestInfo order = null;
+            SuggestInfo suggestInfo = null;
             try
             {
                 dr = objHelper.ExecuteReader(sqlStr);
                 while (dr.Read())
                 {
-                    order = new SuggestInfo();
-                    order.SuggestId = int.Parse(dr["SuggestId"].ToString());
-                    order.RecruitingProcess = dr["RecruitingProcess"] as string;
-                    order.PersonTactics = dr["PersonTactics"] as string;
-                    order.DistributorSupport = dr["DistributorSupport"] as string;
-                    orderProductList.Add(order);
+                    suggestInfo = new SuggestInfo();
+                    suggestInfo.SuggestId = int.Parse(dr["SuggestId"].ToString());
+                    suggestInfo.RecruitingProcess = dr["RecruitingProcess"] as string;
+                    suggestInfo.PersonTactics = dr["PersonTactics"] as string;
+                    suggestInfo.DistributorSupport = dr["DistributorSupport"] as string;
+                    suggestInfoList.Add(suggestInfo);
                 }
             }
             catch (Exception ex)
@@ -50,7 +50,7 @@ namespace DAL
                     dr.Close();
                 }
             }
-            return orderProductList;
+            return suggestInfoList;
         }
         #region 查询联系方式
         public SuggestInfo QueryInfo()
