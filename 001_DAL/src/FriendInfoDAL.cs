@@ -102,9 +102,9 @@ namespace DAL
 
 
 
-        public int DeleteById(int honorId)
+        public int DeleteById(int friendId)
         {
-            string sqlStr = "delete from FriendInfo where FriendId = " + honorId;
+            string sqlStr = "delete from FriendInfo where FriendId = " + friendId;
             return objHelper.ExecuteNonQuery(sqlStr);
         }
 

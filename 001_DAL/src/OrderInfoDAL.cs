@@ -68,12 +68,12 @@ namespace DAL
                     orderInfo.OrderId = int.Parse(reader["OrderId"].ToString());
 
                     //根据UserId，获取用户对象
-                    string tempUseId = reader["UserId"].ToString().Trim();
-                    orderInfo.UserInfo = objUser.QueryInfo("UserId", tempUseId)[0];
+                    string userId = reader["UserId"].ToString().Trim();
+                    orderInfo.UserInfo = objUser.QueryInfo("UserId", userId)[0];
 
                     //根据ProductId，获取商品对象
-                    string tempProductId = reader["ProductId"].ToString().Trim();
-                    orderInfo.ProductInfo = objProduct.QueryInfo("ProductId", tempProductId)[0];
+                    string productId = reader["ProductId"].ToString().Trim();
+                    orderInfo.ProductInfo = objProduct.QueryInfo("ProductId", productId)[0];
 
                     orderInfo.LinkMan = reader["LinkMan"] as string;
                     orderInfo.Phone = reader["Phone"] as string;

@@ -93,15 +93,15 @@ namespace DAL
         }
         public string CountNum()
         {
-            string sqlStrAccess = "select count(*) from ResumeInfo where IsLook = 0";
+            string sqlStr = "select count(*) from ResumeInfo where IsLook = 0";
 
             string dateType = ConfigurationManager.AppSettings["DateType"].ToString().Trim();
             if (dateType.Trim().ToLower() == "access")
             {
-                sqlStrAccess = "select count(*) from ResumeInfo where IsLook = '0'";
+                sqlStr = "select count(*) from ResumeInfo where IsLook = '0'";
             }
 
-            object objQuery = objHelper.ExecuteSclar(sqlStrAccess);
+            object objQuery = objHelper.ExecuteSclar(sqlStr);
             if (objQuery != null)
             {
                 return objQuery.ToString();
@@ -113,13 +113,13 @@ namespace DAL
         }
         public int UpdateState(string value)
         {
-            string sqlStrAccess = "update ResumeInfo set IsLook = 1 where ResumeId = " + Convert.ToInt32(value);
+            string sqlStr = "update ResumeInfo set IsLook = 1 where ResumeId = " + Convert.ToInt32(value);
             string dateType = ConfigurationManager.AppSettings["DateType"].ToString().Trim();
             if (dateType.Trim().ToLower() == "access")
             {
-                sqlStrAccess = "update ResumeInfo set IsLook = '1' where ResumeId = " + Convert.ToInt32(value);
+                sqlStr = "update ResumeInfo set IsLook = '1' where ResumeId = " + Convert.ToInt32(value);
             }
-            return objHelper.ExecuteNonQuery(sqlStrAccess);
+            return objHelper.ExecuteNonQuery(sqlStr);
         }
         //插入添加
         public int InsertInfo(ResumeInfo resumeInfo)
