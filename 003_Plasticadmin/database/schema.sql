@@ -1,4 +1,4 @@
--- Database schema for the admin site (SQL Server, T-SQL): one table per DAL class in 001_DAL/src,
+-- Database schema for the admin site (SQL Server, T-SQL): one table per DAL class in DAL/,
 -- columns named as the DAL's SQL and data readers use them, then the rows the site needs to start.
 -- Ids are IDENTITY columns; dates and yes/no flags are kept as text, as the readers take them.
 
