@@ -31,7 +31,7 @@ namespace SiteTests
         {
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Plasticadmin.sln"))) root = Path.GetDirectoryName(root);
-            SiteRoot = Path.Combine(root, "003_Plasticadmin");
+            SiteRoot = Path.Combine(root, "Plasticadmin");
 
             database = new Database(databaseFile, Path.Combine(SiteRoot, "database", "schema.sql"));
             standIn = Program.Listen(database);
