@@ -21,14 +21,14 @@ namespace Plastic.admin
            //----------------元标记信息--------------------
            HandlXML hand = new HandlXML();
 
-           List<ImageXML> imglist = hand.GetNode(Server.MapPath("../Manager.xml"));
+           List<ImageXML> nodes = hand.GetNode(Server.MapPath("../Manager.xml"));
 
-           title = imglist[0].ImageName.ToString();
+           title = nodes[0].ImageName.ToString();
 
-           keyword = "<meta content='" + imglist[1].ImageName.ToString() + "' name='keywords' />";
+           keyword = "<meta content='" + nodes[1].ImageName.ToString() + "' name='keywords' />";
 
 
-           description = "<meta content='" + imglist[2].ImageName.ToString() + "' name='description' />";
+           description = "<meta content='" + nodes[2].ImageName.ToString() + "' name='description' />";
            //------------------------------------------
             if (!Page.IsPostBack || this.Session["admin"] == null)
             {
@@ -50,11 +50,11 @@ namespace Plastic.admin
                     ApplicationInfoBLL objApplication = new ApplicationInfoBLL(this.Server.MapPath("../database/#%#.asa"));
                     ResumeInfoBLL objResume = new ResumeInfoBLL(this.Server.MapPath("../database/#%#.asa"));
                     AdminBLL objAdmin = new AdminBLL(this.Server.MapPath("../database/#%#.asa"));
-                    string messageType = objMessage.QueryInfo("IsPass", "0").Count.ToString();
-                    string applicationType = objApplication.QueryInfo("IsPass", "0").Count.ToString();
-                    string resumeType = objResume.CountNum().ToString();
+                    string messageNum = objMessage.QueryInfo("IsPass", "0").Count.ToString();
+                    string applicationNum = objApplication.QueryInfo("IsPass", "0").Count.ToString();
+                    string resumeNum = objResume.CountNum().ToString();
 
-                    lbTip.Text = "有 " + messageType + " 条留言、" + applicationType + " 条经销商申请等待审核;  最新收到 " + resumeType + " 份简历！";
+                    lbTip.Text = "有 " + messageNum + " 条留言、" + applicationNum + " 条经销商申请等待审核;  最新收到 " + resumeNum + " 份简历！";
 
                     //判断只有管理员才可以看到用户管理表
                     string userName = this.Session["admin"].ToString().Trim();

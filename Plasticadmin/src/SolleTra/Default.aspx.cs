@@ -20,14 +20,14 @@ namespace SolleTra
             //-----------------元标记信息-----------------
             HandlXML hand = new HandlXML();
 
-            List<ImageXML> imglist = hand.GetNode(Server.MapPath("Manager.xml"));
+            List<ImageXML> nodes = hand.GetNode(Server.MapPath("Manager.xml"));
 
-            title = imglist[0].ImageName.ToString();
+            title = nodes[0].ImageName.ToString();
 
-            keyword = "<meta content='" + imglist[1].ImageName.ToString() + "' name='keywords' />";
+            keyword = "<meta content='" + nodes[1].ImageName.ToString() + "' name='keywords' />";
 
 
-            description = "<meta content='" + imglist[2].ImageName.ToString() + "' name='description' />";
+            description = "<meta content='" + nodes[2].ImageName.ToString() + "' name='description' />";
             //---------------------------------------------
             
         }

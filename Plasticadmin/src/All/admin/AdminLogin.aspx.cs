@@ -33,10 +33,10 @@ namespace All.admin
         {
             objAdmin = new BLL.AdminBLL(Server.MapPath("../database/#%#.asa"));
             Common.HandlXML hand = new Common.HandlXML();
-            List<Common.ImageXML> node = hand.GetNode(Server.MapPath("../Manager.xml"));
-            title = node[0].ImageName.ToString();
-            keyword = "<meta content='" + node[1].ImageName.ToString() + "' name='keywords' />";
-            description = "<meta content='" + node[2].ImageName.ToString() + "' name='description' />";
+            List<Common.ImageXML> nodes = hand.GetNode(Server.MapPath("../Manager.xml"));
+            title = nodes[0].ImageName.ToString();
+            keyword = "<meta content='" + nodes[1].ImageName.ToString() + "' name='keywords' />";
+            description = "<meta content='" + nodes[2].ImageName.ToString() + "' name='description' />";
             if (!this.Page.IsPostBack) 
             {
                 Session["admin"] = null;

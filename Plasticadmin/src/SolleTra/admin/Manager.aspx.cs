@@ -33,13 +33,13 @@ namespace SolleTra.admin
 
         private void Bind()
         {
-            List<ImageXML> xMLs = objHand.GetNode(Server.MapPath("../Manager.xml"));
-            txtName.Text = xMLs[0].ImageName.ToString();
-            txtKeyword.Text = xMLs[1].ImageName.ToString();
-            txtDre.Text = xMLs[2].ImageName.ToString();
-            txtQQ.Text = xMLs[3].ImageName.ToString();
-            txtQQName.Text = xMLs[4].ImageName.ToString();
-            txtbeian.Text = xMLs[5].ImageName.ToString();
+            List<ImageXML> nodes = objHand.GetNode(Server.MapPath("../Manager.xml"));
+            txtName.Text = nodes[0].ImageName.ToString();
+            txtKeyword.Text = nodes[1].ImageName.ToString();
+            txtDre.Text = nodes[2].ImageName.ToString();
+            txtQQ.Text = nodes[3].ImageName.ToString();
+            txtQQName.Text = nodes[4].ImageName.ToString();
+            txtbeian.Text = nodes[5].ImageName.ToString();
         }
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
