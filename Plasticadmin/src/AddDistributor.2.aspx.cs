@@ -50,12 +50,12 @@ namespace Plastic.admin
                 Random random = new Random();
                 int num = random.Next(100, 999);
 
-                int indexOf = file.FileName.LastIndexOf(".");
-                string IName = file.FileName.Substring(0, indexOf);
-                string newName = IName + num + extName;
+                int dotIndex = file.FileName.LastIndexOf(".");
+                string baseName = file.FileName.Substring(0, dotIndex);
+                string newName = baseName + num + extName;
                 while (System.IO.File.Exists(path + "//" + newName))
                 {
-                    newName = IName + random.Next(100, 999) + extName;
+                    newName = baseName + random.Next(100, 999) + extName;
                 }
 
                 file.SaveAs(path + "//" + newName);
@@ -64,9 +64,9 @@ namespace Plastic.admin
             }
             else
             {
-                string picture = Server.MapPath("/distributorImage");
-                string newpicture = picture + "//" + file.FileName.ToString().Trim();
-                file.SaveAs(newpicture);
+                string folderPath = Server.MapPath("/distributorImage");
+                string filePath = folderPath + "//" + file.FileName.ToString().Trim();
+                file.SaveAs(filePath);
                 fileName = file.FileName.ToString();
             }
             return fileName;
@@ -74,7 +74,7 @@ namespace Plastic.admin
 
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            string strType;
+            string extension;
             if (Page.IsValid)
             {
                 DistributorInfo model = new DistributorInfo();
@@ -99,8 +99,8 @@ namespace Plastic.admin
                         }
                         else
                         {
-                            strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
-                            if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                            extension = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
+                            if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                             {
                                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                             }
@@ -123,8 +123,8 @@ namespace Plastic.admin
                     }
                     else
                     {
-                        strType = System.IO.Path.GetExtension(FileUpload1.FileName).ToLower();
-                        if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                        extension = System.IO.Path.GetExtension(FileUpload1.FileName).ToLower();
+                        if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                         {
                             Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                         }
@@ -147,8 +147,8 @@ namespace Plastic.admin
                                 }
                                 else
                                 {
-                                    strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
-                                    if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                                    extension = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
+                                    if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                                     {
                                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                                     }
@@ -191,8 +191,8 @@ namespace Plastic.admin
                         }
                         else
                         {
-                            strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
-                            if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                            extension = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
+                            if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                             {
                                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                             }
@@ -215,8 +215,8 @@ namespace Plastic.admin
                     }
                     else
                     {
-                        strType = System.IO.Path.GetExtension(FileUpload1.FileName).ToLower();
-                        if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                        extension = System.IO.Path.GetExtension(FileUpload1.FileName).ToLower();
+                        if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                         {
                             Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                         }
@@ -239,8 +239,8 @@ namespace Plastic.admin
                                 }
                                 else
                                 {
-                                    strType = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
-                                    if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                                    extension = System.IO.Path.GetExtension(FileUpload2.FileName).ToLower();
+                                    if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                                     {
                                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                                     }

@@ -61,12 +61,12 @@ namespace Plastic.admin
                 int rannum = ran.Next(100, 999);
                 //获取上传图片的文件名
                 int pos = file.FileName.LastIndexOf(".");
-                string memoryname = file.FileName.Substring(0, pos);
+                string baseName = file.FileName.Substring(0, pos);
                 //利用上传的图片名称加随机数的方式，构造一个新的图片名称，来重新保存该图片
-                string imageName = memoryname + rannum + extname;
+                string imageName = baseName + rannum + extname;
                 while (System.IO.File.Exists(mapPath + "//" + imageName))
                 {
-                    imageName = memoryname + ran.Next(100, 999) + extname;
+                    imageName = baseName + ran.Next(100, 999) + extname;
                 }
                 //保存图片
                 file.SaveAs(mapPath + "//" + imageName);
@@ -75,8 +75,8 @@ namespace Plastic.admin
             }
             else//保存上传的图片名称
             {
-                string filename = Server.MapPath("/distributorImage");
-                string filePath = filename + "//" + file.FileName.ToString().Trim();
+                string folderPath = Server.MapPath("/distributorImage");
+                string filePath = folderPath + "//" + file.FileName.ToString().Trim();
                 //保存图片
                 file.SaveAs(filePath);
                 FileName = file.FileName.ToString();
@@ -117,8 +117,8 @@ namespace Plastic.admin
                         }
                         else
                         {   //获取图片名称
-                            string hidd = System.IO.Path.GetExtension(FileUpload2.FileName);
-                            if (hidd.ToLower() != ".jpg" && hidd.ToLower() != ".png" && hidd.ToLower() != ".gif" && hidd.ToLower() != ".bmp")//判断图片格式是否正确
+                            string extension = System.IO.Path.GetExtension(FileUpload2.FileName);
+                            if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower() != ".bmp")//判断图片格式是否正确
                             {
                                 #region 判断图片格式是否正确代码
                                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -149,8 +149,8 @@ namespace Plastic.admin
                     }
                     else
                     {     //获取图片名称
-                        string hidd = System.IO.Path.GetExtension(FileUpload1.FileName);
-                        if (hidd.ToLower() != ".jpg" && hidd.ToLower() != ".png" && hidd.ToLower() != ".gif" && hidd.ToLower() != ".bmp")//判断图片格式是否正确
+                        string extension = System.IO.Path.GetExtension(FileUpload1.FileName);
+                        if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower() != ".bmp")//判断图片格式是否正确
                         {
                             #region 判断图片格式是否正确代码
                             this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -181,8 +181,8 @@ namespace Plastic.admin
                                 }
                                 else
                                 {   //获取图片名称
-                                    string hidd1 = System.IO.Path.GetExtension(FileUpload2.FileName);
-                                    if (hidd1.ToLower() != ".jpg" && hidd1.ToLower() != ".png" && hidd1.ToLower() != ".gif" && hidd1.ToLower() != ".bmp")//判断图片格式是否正确
+                                    string secondExtension = System.IO.Path.GetExtension(FileUpload2.FileName);
+                                    if (secondExtension.ToLower() != ".jpg" && secondExtension.ToLower() != ".png" && secondExtension.ToLower() != ".gif" && secondExtension.ToLower() != ".bmp")//判断图片格式是否正确
                                     {
                                         #region 判断图片格式是否正确代码
                                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -235,8 +235,8 @@ namespace Plastic.admin
                         }
                         else
                         {    //选择了图片，获取图片名称
-                            string hidd = System.IO.Path.GetExtension(FileUpload2.FileName);
-                            if (hidd.ToLower() != ".jpg" && hidd.ToLower() != ".png" && hidd.ToLower() != ".gif" && hidd.ToLower() != ".bmp")//判断图片格式是否正确
+                            string extension = System.IO.Path.GetExtension(FileUpload2.FileName);
+                            if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower() != ".bmp")//判断图片格式是否正确
                             {
                                 #region 判断图片格式是否正确代码
                                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -267,8 +267,8 @@ namespace Plastic.admin
                     }
                     else//选择了图片，获取文件名称
                     {
-                        string hidd = System.IO.Path.GetExtension(FileUpload1.FileName);
-                        if (hidd.ToLower() != ".jpg" && hidd.ToLower() != ".png" && hidd.ToLower() != ".gif" && hidd.ToLower() != ".bmp")//判断图片格式是否正确
+                        string extension = System.IO.Path.GetExtension(FileUpload1.FileName);
+                        if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower() != ".bmp")//判断图片格式是否正确
                         {
                             #region 判断图片格式是否正确代码
                             this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
@@ -299,8 +299,8 @@ namespace Plastic.admin
                                 }
                                 else
                                 {    //选择了图片，获取图片名称
-                                    string hidd1 = System.IO.Path.GetExtension(FileUpload2.FileName);
-                                    if (hidd1.ToLower() != ".jpg" && hidd1.ToLower() != ".png" && hidd1.ToLower() != ".gif" && hidd1.ToLower() != ".bmp")//判断图片格式是否正确
+                                    string secondExtension = System.IO.Path.GetExtension(FileUpload2.FileName);
+                                    if (secondExtension.ToLower() != ".jpg" && secondExtension.ToLower() != ".png" && secondExtension.ToLower() != ".gif" && secondExtension.ToLower() != ".bmp")//判断图片格式是否正确
                                     {
                                         #region 判断图片格式是否正确代码
                                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");

@@ -61,32 +61,32 @@ namespace Plastic.admin
             if (System.IO.File.Exists(physicalPath + "//" + fileName))
             {
                 //获取文件类型
-                string ex = System.IO.Path.GetExtension(physicalPath + "//" + fileName);
+                string extension = System.IO.Path.GetExtension(physicalPath + "//" + fileName);
 
                 //声名一个随机数
-                Random rd = new Random(); int n = rd.Next(100, 999);
+                Random random = new Random(); int randomNum = random.Next(100, 999);
 
                 //截取上传照片的名称
-                int i = fileName.LastIndexOf(".");
-                string str = fileName.Substring(0, i);
+                int dotIndex = fileName.LastIndexOf(".");
+                string baseName = fileName.Substring(0, dotIndex);
                 //重命名文件名称
-                string reanmed = str + n + ex;
-                while (System.IO.File.Exists(physicalPath + "//" + reanmed))
+                string newName = baseName + randomNum + extension;
+                while (System.IO.File.Exists(physicalPath + "//" + newName))
                 {
-                    reanmed = str + rd.Next(100, 999) + ex;
+                    newName = baseName + random.Next(100, 999) + extension;
                 }
                 //文件存储新路径+文件名称
-                file.SaveAs(physicalPath + "//" + reanmed);
+                file.SaveAs(physicalPath + "//" + newName);
                 //新文件名称存储到数据库字段中
-                strImage = reanmed;
+                strImage = newName;
 
             }
             else
             {
 
-                string ph = Server.MapPath("/HonorImage");//存储路径
-                string photo = ph + "//" + fileName;//照片文件路径
-                file.SaveAs(photo);//照片另存儲
+                string folderPath = Server.MapPath("/HonorImage");//存储路径
+                string filePath = folderPath + "//" + fileName;//照片文件路径
+                file.SaveAs(filePath);//照片另存儲
                 strImage = fileName;//将名称写入数据中   
             }
             return strImage;
@@ -97,7 +97,7 @@ namespace Plastic.admin
         {
             HonorInfo info = new HonorInfo();
             info.HonorDate = DateTime.Now.ToShortDateString();
-            string ph; //返回文件类型名称
+            string extension; //返回文件类型名称
 
             #region
             if (txtName.Text == "")
@@ -113,8 +113,8 @@ namespace Plastic.admin
             {
                 if (FileUpload1.FileName != "")
                 {
-                    ph = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
-                    if (ph != ".jpg" && ph != ".png" && ph != ".gif" && ph != ".bmp")
+                    extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
+                    if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                         return;
@@ -144,8 +144,8 @@ namespace Plastic.admin
 
                 if (FileUpload1.FileName != "")
                 {
-                    ph = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
-                    if (ph != ".jpg" && ph != ".png" && ph != ".gif" && ph != ".bmp")
+                    extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
+                    if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                         return;

@@ -43,29 +43,29 @@ namespace Plastic.admin
         private string SaveImage(FileUpload file)
         {
             string fileString = "";
-            string _filepath = Server.MapPath("/HonorImage");
-            string _name = System.IO.Path.GetFileName(file.FileName);
-            if (System.IO.File.Exists(_filepath + "//" + _name))
+            string folderPath = Server.MapPath("/HonorImage");
+            string fileName = System.IO.Path.GetFileName(file.FileName);
+            if (System.IO.File.Exists(folderPath + "//" + fileName))
             {
-                string fileExtension = System.IO.Path.GetExtension(_filepath + "//" + _name);
-                Random _rnd = new Random();
-                int i = _rnd.Next(100, 999);
-                int j = _name.LastIndexOf(".");
-                string _filename = _name.Substring(0, j);
-                string _filename1 = _filename + i + fileExtension;
-                while (System.IO.File.Exists(_filepath + "//" + _filename1))
+                string fileExtension = System.IO.Path.GetExtension(folderPath + "//" + fileName);
+                Random random = new Random();
+                int randomNum = random.Next(100, 999);
+                int dotIndex = fileName.LastIndexOf(".");
+                string baseName = fileName.Substring(0, dotIndex);
+                string newFileName = baseName + randomNum + fileExtension;
+                while (System.IO.File.Exists(folderPath + "//" + newFileName))
                 {
-                    _filename1 = _filename + _rnd.Next(100, 999) + fileExtension;
+                    newFileName = baseName + random.Next(100, 999) + fileExtension;
                 }
-                file.SaveAs(_filepath + "//" + _filename1);
-                fileString = _filename1;
+                file.SaveAs(folderPath + "//" + newFileName);
+                fileString = newFileName;
             }
             else
             {
                 string filepath = Server.MapPath("/HonorImage");
-                string path = filepath + "//" + _name.Trim();
+                string path = filepath + "//" + fileName.Trim();
                 file.SaveAs(path);
-                fileString = _name;
+                fileString = fileName;
             }
             return fileString;
         }

@@ -102,15 +102,15 @@ namespace Plastic.admin
             string fileName = Path.GetFileName(file.FileName);
             if (File.Exists(ImageRoot + "//" + fileName))
             {
-                string exe = Path.GetExtension(ImageRoot + "//" + fileName);
+                string extension = Path.GetExtension(ImageRoot + "//" + fileName);
                 Random random = new Random();
-                int name = random.Next(100, 999);
+                int randomNum = random.Next(100, 999);
                 int i = fileName.LastIndexOf(".");
-                string num = fileName.Substring(0, i);
-                string newName = num + name + exe;
+                string baseName = fileName.Substring(0, i);
+                string newName = baseName + randomNum + extension;
                 while (File.Exists(ImageRoot + "//" + newName))
                 {
-                    newName = num + random.Next(100, 999) + exe;
+                    newName = baseName + random.Next(100, 999) + extension;
                 }
                 //将文件保存在指定目录下
                 file.SaveAs(ImageRoot + "//" + newName);
@@ -120,8 +120,8 @@ namespace Plastic.admin
             else
             {
                 string path = Server.MapPath("/ProductImage");
-                string url = path + "//" + fileName.Trim();
-                file.SaveAs(url);
+                string filePath = path + "//" + fileName.Trim();
+                file.SaveAs(filePath);
                 image = fileName;
             }
             return image;
@@ -168,8 +168,8 @@ namespace Plastic.admin
                 else
                 {
                     //验证文件类型
-                    string exe = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
-                    if (exe != ".jpg" && exe != ".png" && exe != ".gif" && exe != ".bmp")
+                    string extension = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
+                    if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                          Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }
@@ -202,8 +202,8 @@ namespace Plastic.admin
                 else
                 {
                     //验证文件类型
-                    string exe = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
-                    if (exe != ".jpg" && exe != ".png" && exe != ".gif" && exe != ".bmp")
+                    string extension = Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
+                    if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                          Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }

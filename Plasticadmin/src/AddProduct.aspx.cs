@@ -116,17 +116,17 @@ namespace Plastic.admin
             {
                 //获取文件的格式
                 string ExtendName = System.IO.Path.GetExtension(UploadPath + "//" + postedName);
-                System.Random seed1 = new System.Random();
+                System.Random random = new System.Random();
                 //生成随机数
-                int RndNum1 = seed1.Next(100, 999);
+                int randomNum = random.Next(100, 999);
                 //截断文本名
-                int postion = postedName.LastIndexOf(".");
-                string fileNew = postedName.Substring(0, postion);
+                int dotIndex = postedName.LastIndexOf(".");
+                string baseName = postedName.Substring(0, dotIndex);
                 //重新组合文件名
-                string newfilename = fileNew + RndNum1 + ExtendName;
+                string newfilename = baseName + randomNum + ExtendName;
                 while (System.IO.File.Exists(UploadPath + "//" + newfilename))
                 {
-                    newfilename = fileNew + seed1.Next(100, 999) + ExtendName;
+                    newfilename = baseName + random.Next(100, 999) + ExtendName;
                 }
                 file.SaveAs(UploadPath + "//" + newfilename);
                 //返回修改后的名称
@@ -184,9 +184,9 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    string extentname = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    string extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
 
-                    if (extentname.ToLower() != ".jpg" && extentname.ToLower() != ".png" && extentname.ToLower() != ".gif" && extentname.ToLower()!=".bmp")
+                    if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower()!=".bmp")
                     {
                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                         return;
@@ -225,9 +225,9 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    string extentname = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    string extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
 
-                    if( extentname.ToLower() != ".jpg" && extentname.ToLower() != ".png" && extentname.ToLower() != ".gif" && extentname.ToLower()!=".bmp")
+                    if( extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower()!=".bmp")
                     {
                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                         return;

@@ -44,24 +44,24 @@ namespace Plastic.admin
             String path = Server.MapPath("/ProjectImage");
             if (File.Exists(path + "//" + file.FileName))
             {
-                String dict = Path.GetExtension(path + "//" + file.FileName);
+                String extension = Path.GetExtension(path + "//" + file.FileName);
                 Random random = new Random();
-                int r = random.Next(100, 999);
+                int randomNum = random.Next(100, 999);
                 int index = file.FileName.LastIndexOf(".");
-                String fName = file.FileName.Substring(0, index);
-                String newFilename = fName + r + dict;
+                String baseName = file.FileName.Substring(0, index);
+                String newFilename = baseName + randomNum + extension;
                 while (File.Exists(path + "//" + newFilename))
                 {
-                    newFilename = fName + random.Next(100, 999) + dict;
+                    newFilename = baseName + random.Next(100, 999) + extension;
                 }
                 file.SaveAs(path + "//" + newFilename);
                 filename = newFilename;
             }
             else
             {
-                string p = Server.MapPath("/ProjectImage");
-                string strFileName = p + "//" + file.FileName.ToString().Trim();
-                file.SaveAs(strFileName);
+                string folderPath = Server.MapPath("/ProjectImage");
+                string filePath = folderPath + "//" + file.FileName.ToString().Trim();
+                file.SaveAs(filePath);
                 filename = file.FileName.ToString();
             }
             return filename;

@@ -43,18 +43,18 @@ namespace Plastic.admin
             string fileName = Path.GetFileName(file.FileName.Trim());
             if (File.Exists(path + "//" + fileName))
             {
-                string extensFileName = Path.GetExtension(fileName);
+                string extension = Path.GetExtension(fileName);
                 Random ran = new Random();
                 int RandKey = ran.Next(100, 999);
-                int ifileExt = fileName.LastIndexOf('.');
-                string myfileExt = fileName.Substring(0, ifileExt);
-                string myfileName = myfileExt + RandKey + extensFileName;
-                while (File.Exists(path + "//" + myfileName))
+                int dotIndex = fileName.LastIndexOf('.');
+                string baseName = fileName.Substring(0, dotIndex);
+                string newFileName = baseName + RandKey + extension;
+                while (File.Exists(path + "//" + newFileName))
                 {
-                    myfileName = myfileExt + ran.Next(100, 999) + extensFileName;
+                    newFileName = baseName + ran.Next(100, 999) + extension;
                 }
-                file.SaveAs(path + "//" + myfileName);
-                name = myfileName;
+                file.SaveAs(path + "//" + newFileName);
+                name = newFileName;
             }
             else
             {

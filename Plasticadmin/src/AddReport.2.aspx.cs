@@ -43,12 +43,12 @@ namespace Plastic.admin
                 Random random = new Random();
                 int num = random.Next(100, 999);
 
-                int indexOf = file.FileName.LastIndexOf(".");
-                string IName = file.FileName.Substring(0, indexOf);
-                string newName = IName + num + extName;
+                int dotIndex = file.FileName.LastIndexOf(".");
+                string baseName = file.FileName.Substring(0, dotIndex);
+                string newName = baseName + num + extName;
                 while (System.IO.File.Exists(path + "//" + newName))
                 {
-                    newName = IName + random.Next(100, 999) + extName;
+                    newName = baseName + random.Next(100, 999) + extName;
                 }
 
                 file.SaveAs(path + "//" + newName);
@@ -57,9 +57,9 @@ namespace Plastic.admin
             }
             else
             {
-                string picture = Server.MapPath("/ReporImage");
-                string newpicture = picture + "//" + file.FileName.ToString().Trim();
-                file.SaveAs(newpicture);
+                string folderPath = Server.MapPath("/ReporImage");
+                string filePath = folderPath + "//" + file.FileName.ToString().Trim();
+                file.SaveAs(filePath);
                 fileName = file.FileName.ToString();
             }
             return fileName;
@@ -68,7 +68,7 @@ namespace Plastic.admin
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
             ReporInfo model = new ReporInfo();
-            string strType;
+            string extension;
             if (txtName.Text == "")
             {
                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reportInfo", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('质检报告的名称不能为空！',300,180,'提示');</script>");
@@ -90,8 +90,8 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    strType = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
-                    if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                    extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
+                    if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }
@@ -125,8 +125,8 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    strType = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
-                    if (strType != ".jpg" && (strType != ".png" && (strType != ".gif") && strType != ".bmp"))
+                    extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim()).ToLower();
+                    if (extension != ".jpg" && (extension != ".png" && (extension != ".gif") && extension != ".bmp"))
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }

@@ -56,12 +56,12 @@ namespace Plastic.admin
                 int rannum = ran.Next(100, 999);
                 //获取上传图片的文件名
                 int pos = file.FileName.LastIndexOf(".");
-                string memoryname = file.FileName.Substring(0, pos);
+                string baseName = file.FileName.Substring(0, pos);
                 //利用上传的图片名称加随机数的方式，构造一个新的图片名称，来重新保存该图片
-                string ImageName = memoryname + rannum + extname;
+                string ImageName = baseName + rannum + extname;
                 while (System.IO.File.Exists(mapPath + "//" + ImageName))
                 {
-                    ImageName = memoryname + ran.Next(100, 999) + extname;
+                    ImageName = baseName + ran.Next(100, 999) + extname;
                 }
                 //保存图片
                 file.SaveAs(mapPath + "//" + ImageName);
@@ -70,8 +70,8 @@ namespace Plastic.admin
             }
             else//保存上传的图片名称
             {
-                string filename = Server.MapPath("/ReporImage");
-                string filePath = filename + "//" + file.FileName.ToString().Trim();
+                string folderPath = Server.MapPath("/ReporImage");
+                string filePath = folderPath + "//" + file.FileName.ToString().Trim();
                 //保存图片
                 file.SaveAs(filePath);
                 ReporImageName = file.FileName.ToString();
@@ -114,9 +114,9 @@ namespace Plastic.admin
                 else
                 {
                     //上传图片时，获取图片名称
-                    string type = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    string extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
                     //获取图片的格式，判断图片格式是否为.jpg、.png、.gif或者.bmp
-                    if (type.ToLower() != ".jpg" && type.ToLower() != ".png" && type.ToLower() != ".gif" && type.ToLower() != ".bmp")
+                    if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower() != ".bmp")
                     {
                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }
@@ -158,8 +158,8 @@ namespace Plastic.admin
                 else
                 {
                     //选中时，判断所选图片的格式是否正确
-                    string type = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
-                    if (type.ToLower() != ".jpg" && type.ToLower() != ".png" && type.ToLower() != ".gif" && type.ToLower() != ".bmp")
+                    string extension = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    if (extension.ToLower() != ".jpg" && extension.ToLower() != ".png" && extension.ToLower() != ".gif" && extension.ToLower() != ".bmp")
                     {
                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }

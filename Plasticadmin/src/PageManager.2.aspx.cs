@@ -46,28 +46,28 @@ namespace Plastic.admin
         private string SaveImage(FileUpload file)
         {
             string str = "";
-            string virturepath = Server.MapPath("/PageImage");
+            string physicalPath = Server.MapPath("/PageImage");
             string fileName = Path.GetFileName(file.FileName);
-            if (File.Exists(GetPathInFolder(virturepath, fileName)))
+            if (File.Exists(GetPathInFolder(physicalPath, fileName)))
             {
-                string extion = Path.GetExtension(virturepath + "//" + fileName);//获取文件扩展名
+                string extension = Path.GetExtension(physicalPath + "//" + fileName);//获取文件扩展名
                 Random rnd = new Random();
-                int x = rnd.Next(100, 999);
-                int t = fileName.LastIndexOf(".");
-                string _tupian = fileName.Substring(0, t);//获取文件名
-                string tupian = _tupian + x + extion;
-                while (File.Exists(GetPathInFolder(virturepath, tupian)))
+                int randomNum = rnd.Next(100, 999);
+                int dotIndex = fileName.LastIndexOf(".");
+                string baseName = fileName.Substring(0, dotIndex);//获取文件名
+                string newName = baseName + randomNum + extension;
+                while (File.Exists(GetPathInFolder(physicalPath, newName)))
                 {
-                    tupian = _tupian + rnd.Next(100, 999) + extion;
+                    newName = baseName + rnd.Next(100, 999) + extension;
                 }
-                file.SaveAs(GetPathInFolder(virturepath, tupian));
+                file.SaveAs(GetPathInFolder(physicalPath, newName));
                 //图片保存成功返回名称
-                str = tupian;
+                str = newName;
             }
             else
             {
-                string virturalpath = Server.MapPath("/PageImage");
-                string path = GetPathInFolder(virturalpath, fileName.Trim());
+                string folderPath = Server.MapPath("/PageImage");
+                string path = GetPathInFolder(folderPath, fileName.Trim());
                 file.SaveAs(path);
                 str = fileName;
             }
@@ -121,8 +121,8 @@ namespace Plastic.admin
             }
             else
             {
-                string extion = Path.GetExtension(FileUpload1.FileName).ToLower();
-                if (extion != ".jpg" && extion != ".png" && extion != ".gif" && extion != ".bmp")
+                string extension = Path.GetExtension(FileUpload1.FileName).ToLower();
+                if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                 {
                     Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                 }
@@ -173,8 +173,8 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    string extion = Path.GetExtension(FileUpload2.FileName).ToLower();
-                    if (extion != ".jpg" && extion != ".png" && extion != ".gif" && extion != ".bmp")
+                    string extension = Path.GetExtension(FileUpload2.FileName).ToLower();
+                    if (extension != ".jpg" && extension != ".png" && extension != ".gif" && extension != ".bmp")
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "46", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }

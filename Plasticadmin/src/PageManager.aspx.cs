@@ -73,8 +73,8 @@ namespace Plastic.admin
             else//如果不存在   
             {
                 string strDir = Server.MapPath("/PageImage");//文件路径     
-                string aduitimgPath = strDir + "//" + name.Trim();//文件详尽路径   
-                file.SaveAs(aduitimgPath);
+                string filePath = strDir + "//" + name.Trim();//文件详尽路径   
+                file.SaveAs(filePath);
                 result = name;
             }
 
