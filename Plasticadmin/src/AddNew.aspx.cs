@@ -28,9 +28,9 @@ namespace Plastic.admin
                 #region 更新新闻内容
                 if (Request.QueryString["titleId"] != null && objNew.QueryInfo("NewId", Request.QueryString["titleId"].Trim()).Count > 0)
                 {
-                    int index=Convert.ToInt32(Request.QueryString["titleId"].Trim().ToString());
-                    txtTitle.Text = objNew.QueryInfo("NewId", index + "")[0].NewTitle.ToString();
-                    txtContent.Text = objNew.QueryInfo("NewId", index + "")[0].NewContent.ToString();                    
+                    int newId=Convert.ToInt32(Request.QueryString["titleId"].Trim().ToString());
+                    txtTitle.Text = objNew.QueryInfo("NewId", newId + "")[0].NewTitle.ToString();
+                    txtContent.Text = objNew.QueryInfo("NewId", newId + "")[0].NewContent.ToString();                    
                 }
                 #endregion
             }

@@ -57,10 +57,10 @@ namespace Plastic.admin
             //如果是修改,就将TextBox控件以及Label控件中添加值
             if (Request.QueryString["ProductId"]!=null && objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim()).Count > 0)
             {
-                ProductInfo infos = objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim())[0];
+                ProductInfo productInfo = objProduct.QueryInfo("ProductId", Request.QueryString["ProductId"].ToString().Trim())[0];
                 //添加值
-                txtName.Text = infos.ProductName.ToString();
-                txtInfo.Text = infos.ProductInfomation.ToString();
+                txtName.Text = productInfo.ProductName.ToString();
+                txtInfo.Text = productInfo.ProductInfomation.ToString();
                 DropDownList1.Items.Clear();
                 List<ProducTypeInfo> list = this.objProductType.QueryInfo("All", null);
                 foreach (ProducTypeInfo member in list)
@@ -69,7 +69,7 @@ namespace Plastic.admin
                     ListItem item = new ListItem();
                     item.Text = member.ProductType;
                     item.Value = member.ProductTypeId.ToString();
-                    if (member.ProductTypeId.ToString().Trim() == infos.ProductType.ProductTypeId.ToString().Trim())
+                    if (member.ProductTypeId.ToString().Trim() == productInfo.ProductType.ProductTypeId.ToString().Trim())
                     {
                         item.Selected = true;
                     }
@@ -77,11 +77,11 @@ namespace Plastic.admin
                 }
                 //加载原图片
                 //保存图片名
-                ViewState["reporImage"] = infos.ProductImage.ToString();
+                ViewState["reporImage"] = productInfo.ProductImage.ToString();
                 //加载推荐状态
-                CheckBox1.Checked = infos.IsCommend;
+                CheckBox1.Checked = productInfo.IsCommend;
                 //显示我之前上传的图片
-                img.ImageUrl = "../ProductImage/" + infos.ProductImage.ToString();
+                img.ImageUrl = "../ProductImage/" + productInfo.ProductImage.ToString();
             }
             else
             {

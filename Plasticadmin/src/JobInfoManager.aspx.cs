@@ -37,8 +37,8 @@ namespace Plastic.admin
         {
             //获取行号
 
-            int jonId=System.Convert.ToInt32(this.GridView1.DataKeys[e.RowIndex].Value);
-            if (objJob.DeleteByJobId(jonId) > 0)
+            int jobId=System.Convert.ToInt32(this.GridView1.DataKeys[e.RowIndex].Value);
+            if (objJob.DeleteByJobId(jobId) > 0)
             {
                 #region 弹出删除成功窗口
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "delrSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('招聘信息删除成功！',300,180,'提示');</script>");

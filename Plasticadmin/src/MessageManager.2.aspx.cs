@@ -86,9 +86,9 @@ namespace Plastic.admin
                 CheckBox ck = (CheckBox)GridView1.Rows[i].FindControl("chkEach");
                 if (ck.Checked)
                 {
-                    int deseaseId = Convert.ToInt32(GridView1.DataKeys[i].Value.ToString());
-                    objMessage.DeleteByMessageId(deseaseId);
-                    objReply.DeleteByMessageId(deseaseId);
+                    int messageId = Convert.ToInt32(GridView1.DataKeys[i].Value.ToString());
+                    objMessage.DeleteByMessageId(messageId);
+                    objReply.DeleteByMessageId(messageId);
                 }
             }
             Bind();

@@ -98,8 +98,8 @@ namespace Plastic.admin
                 CheckBox cb = (CheckBox)GridView1.Rows[i].FindControl("chkEach");
                 if (cb.Checked)
                 {
-                    string _id = GridView1.DataKeys[i].Value.ToString().Trim();
-                    objOrder.UpdateByOrderId("IsConsignment", value, _id);
+                    string orderId = GridView1.DataKeys[i].Value.ToString().Trim();
+                    objOrder.UpdateByOrderId("IsConsignment", value, orderId);
                 }
             }
             Bind();

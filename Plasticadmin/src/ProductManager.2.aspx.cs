@@ -77,8 +77,8 @@ namespace Plastic.admin
             }
             else
             {
-                string id = objProductType.QueryInfo("ProductType", txtValue.Text.Trim().ToString())[0].ProductTypeId.ToString();
-                objList = objProductInfo.QueryInfo("ProductTypeId", id);
+                string productTypeId = objProductType.QueryInfo("ProductType", txtValue.Text.Trim().ToString())[0].ProductTypeId.ToString();
+                objList = objProductInfo.QueryInfo("ProductTypeId", productTypeId);
             }
             if (objList.Count > 0)
             {

@@ -68,7 +68,7 @@ namespace Plastic.admin
         protected void btnSeach_Click(object sender, EventArgs e)
         {
             List<ProductInfo> list = new List<ProductInfo>();
-            string productType;
+            string productTypeId;
             if (txtValue.Text == "")
             {
                 Page.ClientScript.RegisterClientScriptBlock(GetType(), "infomation", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
@@ -84,8 +84,8 @@ namespace Plastic.admin
                     List<ProducTypeInfo> types = objProductType.QueryInfo("ProductType", txtValue.Text.Trim().ToString());
                     if (types.Count > 0)
                     {
-                        productType = types[0].ProductTypeId.ToString();
-                        list = objProductInfo.QueryInfo("ProductTypeId", productType);
+                        productTypeId = types[0].ProductTypeId.ToString();
+                        list = objProductInfo.QueryInfo("ProductTypeId", productTypeId);
                     }
                 }
                 if (list.Count > 0)

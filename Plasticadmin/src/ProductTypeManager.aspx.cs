@@ -86,11 +86,11 @@ namespace Plastic.admin
                 else
                 {
                     //声明并实例化产品类型对象
-                    ProducTypeInfo producInfo = new ProducTypeInfo();
+                    ProducTypeInfo productType = new ProducTypeInfo();
                     //获取输入的产品类型值
-                    producInfo.ProductType = txtValue.Text.Trim();
+                    productType.ProductType = txtValue.Text.Trim();
                     //执行添加操作
-                    if (objProducType.InsertInfo(producInfo) > 0)
+                    if (objProducType.InsertInfo(productType) > 0)
                     {
                         //获得添加成功的信息提示
                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "addSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('产品类别添加成功！',300,180,'提示');</script>");

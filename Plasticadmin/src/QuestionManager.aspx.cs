@@ -73,19 +73,19 @@ namespace Plastic.admin
 
         protected void btnSeach_Click(object sender, EventArgs e)
         {
-            List<QuestionInfo> question = new List<QuestionInfo>();
+            List<QuestionInfo> list = new List<QuestionInfo>();
             if (txtValue.Text == "")
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "delwSuccess", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
             }
             else
             {
-                question = objQuestion.QueryInfo("QuestionName", txtValue.Text.Trim());
-                if (question.Count > 0)
+                list = objQuestion.QueryInfo("QuestionName", txtValue.Text.Trim());
+                if (list.Count > 0)
                 {
-                    GridView1.DataSource = question;
+                    GridView1.DataSource = list;
                     GridView1.DataBind();
-                    lbTotl.Text = question.Count.ToString();
+                    lbTotl.Text = list.Count.ToString();
                     lbPage.Text = GridView1.PageCount.ToString();
                     ViewState["search"] = true;
                 }

@@ -49,10 +49,9 @@ namespace Plastic.admin
         protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
             #region 绑定删除操作
-            int index = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
+            int reportId = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
             #region 删除资料库
-            int tag = objRepor.DeleteByReportId(index);
-            if (tag > 0)
+            if (objRepor.DeleteByReportId(reportId) > 0)
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "delwSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('质检报告信息删除成功！',300,180,'提示');</script>");
             }

@@ -34,11 +34,11 @@ namespace Plastic.admin
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "addInfo", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('查询的值不能为空！',300,180,'提示');</script>");
                 return;
             }
-            ProducTypeInfo product = new ProducTypeInfo();
-            product.ProductType = txtValue.Text.Trim();
-            product.ProductTypeId = System.Convert.ToInt32(Request.QueryString["ProductTypeId"]);
+            ProducTypeInfo productType = new ProducTypeInfo();
+            productType.ProductType = txtValue.Text.Trim();
+            productType.ProductTypeId = System.Convert.ToInt32(Request.QueryString["ProductTypeId"]);
 
-            if (objProductType.UpdateByProductTypeId(product) > 0)
+            if (objProductType.UpdateByProductTypeId(productType) > 0)
             {
                 Response.Redirect("ProductTypeManager.aspx");
             }

@@ -48,10 +48,10 @@ namespace SolleTra.admin
         protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
             #region 绑定删除操作
-            int index = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
+            int adminId = Convert.ToInt32(GridView1.DataKeys[e.RowIndex].Value);
             #region 删除资料库
 
-            if (objAdmin.DeleteById(index))
+            if (objAdmin.DeleteById(adminId))
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "delwSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('管理员信息删除成功！',300,180,'提示');</script>");
             }
