@@ -25,7 +25,7 @@ namespace Plastic.admin
             if (!Page.IsPostBack)
             {
                 //初始化ViewState。该信息用来保存原来的图片信息
-                ViewState["reporImage"] = "";
+                ViewState["productImage"] = "";
                 BindMenu();
                 Bind();
             }
@@ -77,7 +77,7 @@ namespace Plastic.admin
                 }
                 //加载原图片
                 //保存图片名
-                ViewState["reporImage"] = productInfo.ProductImage.ToString();
+                ViewState["productImage"] = productInfo.ProductImage.ToString();
                 //加载推荐状态
                 CheckBox1.Checked = productInfo.IsCommend;
                 //显示我之前上传的图片
@@ -193,7 +193,7 @@ namespace Plastic.admin
                 //判断是否需要上传文件
                 if (FileUpload1.FileName == "")
                 {
-                    objInfo.ProductImage = ViewState["reporImage"].ToString();
+                    objInfo.ProductImage = ViewState["productImage"].ToString();
                     if (objProduct.UpdateByProductId(objInfo) > 0)
                     {
                         Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "40", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('产品信息修改成功！',300,180,'提示','back()');</script>");

@@ -29,7 +29,7 @@ namespace Plastic.admin
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(3);</script>");
             if (!this.Page.IsPostBack)
             {
-                this.ViewState["reporImage"] = "";
+                this.ViewState["productImage"] = "";
                 BindMenu();
                 Bind();
             }
@@ -86,7 +86,7 @@ namespace Plastic.admin
                     }
                     DropDownList1.Items.Add(item);
                 }
-                this.ViewState["reporImage"] = pInfo.ProductImage.ToString();
+                this.ViewState["productImage"] = pInfo.ProductImage.ToString();
 
                 CheckBox1.Checked = pInfo.IsCommend;
 
@@ -216,7 +216,7 @@ namespace Plastic.admin
                 //没有产品图片
                 if (FileUpload1.FileName == "")
                 {
-                    pInfo.ProductImage = this.ViewState["reporImage"].ToString();
+                    pInfo.ProductImage = this.ViewState["productImage"].ToString();
 
                     if (objProduct.UpdateByProductId(pInfo) > 0)
                     {

@@ -25,7 +25,7 @@ namespace Plastic.admin
             objProject = new ProjectInfoBLL(Server.MapPath("../database/Admin.mdb"));
             if (!Page.IsPostBack)
             {
-                ViewState["pojectImage"] = "";
+                ViewState["projectImage"] = "";
                 Bind();
             }
         }
@@ -35,7 +35,7 @@ namespace Plastic.admin
             {
                 int id = Convert.ToInt32(Request.QueryString["ProjectId"].Trim().ToString());
                 txtName.Text = objProject.QueryInfo("ProjectId", id + "")[0].ProjectName.ToString();
-                ViewState["pojectImage"] = objProject.QueryInfo("ProjectId", id + "")[0].ProjectInfomation.ToString();
+                ViewState["projectImage"] = objProject.QueryInfo("ProjectId", id + "")[0].ProjectInfomation.ToString();
             }
         }
         private string SaveImage(FileUpload file)
@@ -126,7 +126,7 @@ namespace Plastic.admin
                 if (FileUpload1.FileName == "")
                 {
                     //没修改图片，则继续使用原来路径
-                    objPro.ProjectInfomation = Convert.ToString(ViewState["pojectImage"]);
+                    objPro.ProjectInfomation = Convert.ToString(ViewState["projectImage"]);
                     if (objProject.UpdateByProjectId(objPro) > 0)
                     {
                         Page.ClientScript.RegisterClientScriptBlock(GetType(), "updateHonorSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('案例信息修改成功！',300,180,'提示','back()');</script>");

@@ -19,7 +19,7 @@ namespace Plastic.admin
             objProject = new ProjectInfoBLL(Server.MapPath("../database/#%#.asa"));
             if (!Page.IsPostBack)
             {
-                ViewState["pojectImage"] = "";
+                ViewState["projectImage"] = "";
                 Bind();
             }
         }
@@ -29,7 +29,7 @@ namespace Plastic.admin
             {
                 int ProjectId = Convert.ToInt32(Request.QueryString["ProjectId"].Trim().ToString());
                 txtName.Text = objProject.QueryInfo("ProjectId", ProjectId + "")[0].ProjectName.ToString();
-                ViewState["pojectImage"] = objProject.QueryInfo("ProjectId", ProjectId + "")[0].ProjectInfomation.ToString();
+                ViewState["projectImage"] = objProject.QueryInfo("ProjectId", ProjectId + "")[0].ProjectInfomation.ToString();
             }
 
         }
@@ -119,7 +119,7 @@ namespace Plastic.admin
                 project.ProjectId = Convert.ToInt32(Request.QueryString["ProjectId"].Trim().ToString());
                 if (FileUpload1.FileName == "")
                 {
-                    project.ProjectInfomation = Convert.ToString(ViewState["pojectImage"]);
+                    project.ProjectInfomation = Convert.ToString(ViewState["projectImage"]);
                     if (objProject.UpdateByProjectId(project) > 0)
                     {
                         Page.ClientScript.RegisterClientScriptBlock(GetType(), "updateHonorSuccess", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('案例信息修改成功！',300,180,'提示','back()');</script>");
