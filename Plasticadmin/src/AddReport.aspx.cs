@@ -42,7 +42,7 @@ namespace Plastic.admin
         /// <returns></returns>
         private string SaveImage(FileUpload file)
         {
-            //获取上传图片的文件名（含路径）
+            //保存后的图片文件名（不含路径）
             string ReporImageName = "";
             string mapPath = Server.MapPath("/ReporImage");
             //判断是否已存在同名文件，若存在，则用该图片的文件名加上三位随机数的文件名保存该图片

@@ -35,7 +35,7 @@ namespace Plastic.admin
         //删除信息
         protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            //获取行号
+            //获取该行招聘信息的编号
 
             int jobId=System.Convert.ToInt32(this.GridView1.DataKeys[e.RowIndex].Value);
             if (objJob.DeleteByJobId(jobId) > 0)

@@ -38,11 +38,11 @@ namespace SolleTra.admin
         /// <param name="e"></param>
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            if (!Directory.Exists(Server.MapPath(txtBPath.Text)))//先判断备份文件存在与否，存在就不创建，不存在就创建
+            if (!Directory.Exists(Server.MapPath(txtBPath.Text)))//先判断备份目录存在与否，存在就不创建，不存在就创建
             {
                 Directory.CreateDirectory(Server.MapPath(txtBPath.Text));
             }
-            String filePath = Path.Combine(Server.MapPath(txtBPath.Text), txtName.Text);//获取备份文件的保存目录
+            String filePath = Path.Combine(Server.MapPath(txtBPath.Text), txtName.Text);//获取备份文件的保存路径
             System.IO.File.Copy(Server.MapPath(txtPath.Text),filePath ,true);//使用文件复制的方式将数据库复制到相应目录完成备份
             this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "suggest", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('数据备份成功！',300,180,'提示');</script>");
         }
