@@ -38,10 +38,10 @@ namespace Plastic.admin
             lbPage.Text = GridView1.PageCount.ToString();
             if (Request.QueryString["friendId"] != null && objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim()).Count > 0)
             {
-                FriendInfo objFriends = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];
+                FriendInfo friend = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];
                 Page.ClientScript.RegisterStartupScript(GetType(), "check", "<script type='text/javascript'>document.getElementById('search').style.display='';</script>");
-                txtName.Text = objFriends.Title.ToString();
-                txtValue.Text = objFriends.Url.ToString();
+                txtName.Text = friend.Title.ToString();
+                txtValue.Text = friend.Url.ToString();
             }
         }
         protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
@@ -74,20 +74,20 @@ namespace Plastic.admin
         }
         protected void btnSeach_Click(object sender, EventArgs e)
         {
-            FriendInfo objFriends = new FriendInfo();
-            objFriends.Url = txtValue.Text.Trim();
-            objFriends.Title = txtName.Text.Trim();
+            FriendInfo friend = new FriendInfo();
+            friend.Url = txtValue.Text.Trim();
+            friend.Title = txtName.Text.Trim();
             if (Request.QueryString["friendId"] != null)
             {
-                objFriends.FriendId =Convert.ToInt32(Request.QueryString["friendId"]);
-                if (objFriend.UpdateById(objFriends) > 0)
+                friend.FriendId =Convert.ToInt32(Request.QueryString["friendId"]);
+                if (objFriend.UpdateById(friend) > 0)
                 {
                     Page.ClientScript.RegisterClientScriptBlock(GetType(), "123", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接修改成功！',300,180,'提示','location.href=\"FriendManager.aspx\"');</script>");
                 }
             }
             else
             {
-                if (objFriend.InsertInfo(objFriends) > 0)
+                if (objFriend.InsertInfo(friend) > 0)
                 {
                     Page.ClientScript.RegisterClientScriptBlock(GetType(), "1234", "<script type='text/javascript'>var Alert=ymPrompt.succeedInfo;Alert('友情链接添加成功！',300,180,'提示');</script>");
                 }

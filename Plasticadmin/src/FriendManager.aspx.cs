@@ -30,8 +30,7 @@ namespace Plastic.admin
             lbPage.Text = GridView1.PageCount.ToString();
             if (Request.QueryString["friendId"] != null && objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim()).Count > 0)
             {
-                FriendInfo friend = new FriendInfo();
-                friend = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];
+                FriendInfo friend = objFriend.QueryInfo("FriendId", Request.QueryString["friendId"].ToString().Trim())[0];
                 Page.ClientScript.RegisterStartupScript(GetType(), "check", "<script type='text/javascript'>document.getElementById('search').style.display='';</script>");
                 txtName.Text = friend.Title.ToString();
                 txtValue.Text = friend.Url.ToString();
