@@ -126,8 +126,8 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    string filetype1 = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
-                    if (filetype1.ToLower() != ".jpg" && filetype1.ToLower() != ".png" && filetype1.ToLower() != ".gif" && filetype1.ToLower() != ".bmp")
+                    string filetype = System.IO.Path.GetExtension(FileUpload1.FileName.Trim());
+                    if (filetype.ToLower() != ".jpg" && filetype.ToLower() != ".png" && filetype.ToLower() != ".gif" && filetype.ToLower() != ".bmp")
                     {
                         this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "reporttype", "<script type='text/javascript'>var Alert=ymPrompt.alert;Alert('上传图片的类型只能是JPG、PNG、GIF、BMP文件！',300,180,'提示');</script>");
                     }
