@@ -26,7 +26,7 @@ namespace Plastic.admin
             
         }
         /// <summary>
-        /// 定义首页的界面绑定方法
+        /// 声明对象
         /// </summary>
         private BLL.NewInfoBLL objNew = null;
         public string typeId = null;
@@ -51,13 +51,13 @@ namespace Plastic.admin
                 }
                 else
                 {
-                    BLL.NewTypeInfoBLL type = new NewTypeInfoBLL(Server.MapPath("../database/Admin.mdb"));
+                    BLL.NewTypeInfoBLL objNewType = new NewTypeInfoBLL(Server.MapPath("../database/Admin.mdb"));
                     Models.NewInfo model = new NewInfo();
                     model.NewTitle = title;
                     model.NewContent = content;
                     model.NewDate = DateTime.Now.ToShortDateString();
                     
-                    model.NewType = type.QueryInfo("NewTypeId",Session["newTypeId"].ToString())[0];
+                    model.NewType = objNewType.QueryInfo("NewTypeId",Session["newTypeId"].ToString())[0];
                     if (Request.QueryString["titleId"] != null)
                     {
                         model.NewId = Convert.ToInt32(Request.QueryString["titleId"].Trim().ToString());

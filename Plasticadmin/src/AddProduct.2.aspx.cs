@@ -20,7 +20,7 @@ namespace Plastic.admin
             //绑定数据库
             objProduct = new BLL.ProductInfoBLL(Server.MapPath("../database/Admin.mdb"));
             objProductType = new BLL.ProducTypeInfoBLL(Server.MapPath("../database/Admin.mdb"));
-            //加载编辑器
+            //设置菜单状态
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(3);</script>");
             if (!Page.IsPostBack)
             {

@@ -12,7 +12,7 @@ namespace Plastic.admin
         private BLL.ReplyInfoBLL objReply = null;
         protected void Page_Load(object sender, EventArgs e)
         {
-            //加载编辑器
+            //设置菜单状态
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(2);</script>");
             objMessage = new BLL.MessageInfoBLL(Server.MapPath("../database/Admin.mdb"));
             objReply = new BLL.ReplyInfoBLL(Server.MapPath("../database/Admin.mdb"));

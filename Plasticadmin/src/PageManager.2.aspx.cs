@@ -20,7 +20,7 @@ namespace Plastic.admin
             }
         }
         /// <summary>
-        /// 定义自己写的全局方法
+        /// 声明对象
         /// </summary>
         Common.HandlXML objHand = new Common.HandlXML();
         #region 绑定所有影响，分为主副标题影像的动态生成绑定影像及首页动态生成绑定影像

@@ -16,7 +16,7 @@ namespace Plastic.admin
         string messageId = null;
         protected void Page_Load(object sender, EventArgs e)
         {
-            //加载编辑器
+            //设置菜单状态
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "1", "<script>CreateInfo(2);</script>");
 
             objMessage = new BLL.MessageInfoBLL(Server.MapPath("../database/Admin.mdb"));
